@@ -1,0 +1,28 @@
+namespace NMEA.OSP {
+    using System;
+
+    [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0", Justification = "<Pending>")]
+    [OspMessageType("11")]
+    public class MID11Ack : OspMessage {
+        public MID11Ack(byte mid, byte[] data):base(mid, data)
+        {
+            if(data == null || data.Length < 2)
+                throw new System.ArgumentException("Invalid MID11Ack", "data");
+            MessageID = data[0];
+            MessageSubID = data[1];
+        }
+
+        public int MessageID { get; }
+
+        public int MessageSubID { get; }
+
+        public override string ToString() {
+            string str = "Command successfull. MID: " + System.Convert.ToString(MessageID);
+            if(this.MessageSubID < 0)
+            {
+                str += " SID: " + Convert.ToString(this.MessageSubID);
+            }
+            return str;
+        }
+    }
+}
