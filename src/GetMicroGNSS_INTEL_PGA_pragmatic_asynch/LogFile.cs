@@ -48,7 +48,7 @@ namespace NMEA
             file_name = logName;
 
             //Create full file name: path + file name
-            fullFileName = directory_path + "\\" + logName;
+            fullFileName = Path.Combine(directory_path, logName);
 
             //Check if the directory has write rights
 

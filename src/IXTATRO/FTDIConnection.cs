@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Management;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using FTD2XX_NET;
 
@@ -377,6 +378,23 @@ namespace NMEA
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// Reads specific amount of bytes from receive buffer without blocking the caller.
+        /// </summary>
+        /// <param name="bytesToRead">Require number of bytes to read</param>
+        public Task<byte[]> ReadBytesAsync(int bytesToRead)
+        {
+            return Task.Run(() => this.ReadBytes(bytesToRead));
+        }
+
+        /// <summary>
+        /// Sends bytes over the serial interface without blocking the caller.
+        /// </summary>
+        public Task<bool> SendBytesAsync(byte[] data, int dataLength)
+        {
+            return Task.Run(() => this.SendBytes(data, dataLength));
         }
 
         #region PinControl

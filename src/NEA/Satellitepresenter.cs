@@ -86,8 +86,8 @@ namespace NMEA
 
         private void DrawCoordinateSystem()
         {
-            satelliteView.DrawCircle(Color.Black, 0, 0, horizonRadius);
-            satelliteView.DrawCircle(Color.Black, 0, 0, horizonRadius / 2);
+            satelliteView.DrawCircle(Color.Black, 0, 0, horizonRadius, false);
+            satelliteView.DrawCircle(Color.Black, 0, 0, horizonRadius / 2, false);
             satelliteView.DrawStraightLine(Color.Black, 0, horizonRadius, 0, -horizonRadius);
             satelliteView.DrawStraightLine(Color.Black, -horizonRadius, 0, horizonRadius, 0);
             satelliteView.DrawString(Color.Black, 0, drawingSpaceMaxRadius, STRING_FONT, "N");

@@ -1,5 +1,5 @@
 using NmeaParser.Nmea;
-using NmeaParser.Nmea.Gsa;
+using static NmeaParser.Nmea.Gsa;
 using System;
 using System.Device.Location;
 using System.Diagnostics;

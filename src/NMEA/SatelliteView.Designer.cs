@@ -60,7 +60,6 @@ namespace NMEA
             // infoTable
             // 
             this.infoTable.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
-            this.infoTable.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.infoTable.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
             this.infoTable.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.infoTable.ColumnHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
@@ -71,6 +70,7 @@ namespace NMEA
             this.snr,
             this.navSystem,
             this.usedInNav});
+            this.infoTable.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.infoTable.Location = new System.Drawing.Point(10, 20);
             this.infoTable.MultiSelect = false;
             this.infoTable.Name = "infoTable";

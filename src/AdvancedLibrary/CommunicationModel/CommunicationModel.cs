@@ -1,6 +1,5 @@
 namespace NMEA
 {
-    using Helper;
     using NmeaParser;
     using NmeaParser.Nmea;
     using NMEA.OSP;

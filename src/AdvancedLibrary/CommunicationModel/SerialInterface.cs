@@ -1,6 +1,5 @@
 namespace NMEA
 {
-    using Helper;
     using System;
     using System.Collections.Concurrent;
     using System.Threading.Tasks;

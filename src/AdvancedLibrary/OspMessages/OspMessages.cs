@@ -192,6 +192,10 @@ namespace NMEA.OSP
             { // OkToSend
                 return new MID18OkToSend(mid, data);
             }
+            else if (0x29 == mid)
+            { // Geodetic Navigation Data
+                return new MID41(mid, data);
+            }
             else if (0x33 == mid)
             { // MID51
                 return new MID51(mid, data);

@@ -1,4 +1,3 @@
-using MessageDataInterface;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
