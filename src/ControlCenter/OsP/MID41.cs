@@ -7,7 +7,7 @@ namespace NMEA.OSP {
         public MID41(byte mid, byte[] data) : base(mid, data) {
             int offset = 0;
 
-            this.NavigationValid = ((data[offset++] == 0x00) && (data[offset++] == 0x00));
+            this.NavigationValid = ((data[offset++] == 0x00) & (data[offset++] == 0x00));
             offset += 2; // hide some undefined bits
 
             this.ExtendedWeekNumber = data[offset++];

@@ -386,7 +386,7 @@ namespace NMEA
 
                 if (!enable && this.Visible)
                 {
-                    this.Hide();
+                    this.Close();
                     return;
                 }
             }
