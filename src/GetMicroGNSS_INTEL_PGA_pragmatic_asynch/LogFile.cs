@@ -72,6 +72,10 @@ namespace NMEA
 
                 logger_active = true;
             }
+            catch (PlatformNotSupportedException)
+            {
+                // No access control lists here (Mono): the directory is written as it is.
+            }
             catch (UnauthorizedAccessException )
             {
                 //Raise window

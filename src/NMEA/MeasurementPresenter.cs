@@ -66,7 +66,14 @@ namespace NMEA
         {
             if (file_logger != null)
             {
-                file_logger.OpenLogFile();
+                try
+                {
+                    file_logger.OpenLogFile();
+                }
+                catch (Exception ex)
+                {
+                    measurementView.ShowError("Log file could not be opened: " + ex.Message);
+                }
             }
             else
             {

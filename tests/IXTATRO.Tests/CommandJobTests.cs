@@ -88,8 +88,8 @@ namespace NMEA.Tests
                 module.Answer = chunk => FakeModule.Osp(18, 0);
                 run.Click(run.Form, "buttonShutDown");
 
-                Assert.True(ProgramRun.WaitFor(() => run.ConfigurationOutput.Count(line => line.EndsWith("RX: Module is about to go off.")) == 2));
-                Assert.Equal(MID205Shutdown.CreateNewMID205Command(), module.ReceivedHex);
+                Assert.True(ProgramRun.WaitFor(() => module.ReceivedHex == MID205Shutdown.CreateNewMID205Command()));
+                Assert.True(ProgramRun.WaitFor(() => run.ConfigurationOutput.Count(line => line.EndsWith("RX: Module is about to go off.")) == 4));
             }
         }
 
@@ -117,9 +117,9 @@ namespace NMEA.Tests
                 module.Answer = chunk => FakeModule.Osp(18, 1);
                 run.Click(run.Form, "buttonFactoryReset");
 
-                run.ExpectOutput("RX: Receiver is on. Module initializing");
-                Assert.StartsWith("A0A2001980", module.ReceivedHex);
+                Assert.True(ProgramRun.WaitFor(() => module.ReceivedHex.StartsWith("A0A2001980")));
                 Assert.Equal(ospResetConfiguration, module.ReceivedHex.Substring(56, 2));
+                Assert.True(ProgramRun.WaitFor(() => run.ConfigurationOutput.Count(line => line.EndsWith("RX: Receiver is on. Module initializing")) == 4));
             }
         }
 

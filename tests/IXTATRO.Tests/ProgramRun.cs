@@ -205,16 +205,16 @@ namespace NMEA.Tests
         }
 
         /// <summary>
-        /// Clicks a button of a view as a user does, on the tab that shows it.
+        /// Clicks a button or check box of a view as a user does, on the tab that shows it; a dialog it opens does not block the test.
         /// </summary>
-        /// <param name="owner">The view holding the button.</param>
-        /// <param name="name">The button's field name.</param>
+        /// <param name="owner">The view holding the control.</param>
+        /// <param name="name">The control's field name.</param>
         public void Click(object owner, string name)
         {
-            this.Ui(() =>
+            this.Form.BeginInvoke((Action)(() =>
             {
-                Button button = Get<Button>(owner, name);
-                for (Control parent = button.Parent; null != parent; parent = parent.Parent)
+                Control control = Get<Control>(owner, name);
+                for (Control parent = control.Parent; null != parent; parent = parent.Parent)
                 {
                     if (parent is TabPage page)
                     {
@@ -222,8 +222,26 @@ namespace NMEA.Tests
                     }
                 }
 
-                button.PerformClick();
-            });
+                if (control is Button button)
+                {
+                    button.PerformClick();
+                }
+                else
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+                }
+            }));
+        }
+
+        /// <summary>
+        /// Presses keys on a control as a user does.
+        /// </summary>
+        /// <param name="owner">The view holding the control.</param>
+        /// <param name="name">The control's field name.</param>
+        /// <param name="keys">The keys, e.g. Ctrl+C.</param>
+        public void Press(object owner, string name, Keys keys)
+        {
+            this.Ui(() => typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(owner, name), new object[] { new KeyEventArgs(keys) }));
         }
 
         /// <summary>
