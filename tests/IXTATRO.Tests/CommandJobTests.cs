@@ -157,7 +157,7 @@ namespace NMEA.Tests
         }
 
         [Fact]
-        public void PowerModesAreSetInOspAndRefusedInNmea()
+        public void PowerModesAreSetInOsp()
         {
             using (FakeModule module = new FakeModule())
             using (ProgramRun run = ProgramRun.Start(module.DeviceEntry("COM3")))
@@ -174,7 +174,16 @@ namespace NMEA.Tests
                 Assert.True(ProgramRun.WaitFor(() => !dialog.Visible));
                 Assert.StartsWith("A0A2002ADA06", module.ReceivedHex);
                 Assert.True(ProgramRun.WaitFor(() => run.Ui(() => run.Form.Enabled)));
+            }
+        }
 
+        [Fact]
+        public void PowerModesAreRefusedInNmea()
+        {
+            using (FakeModule module = new FakeModule())
+            using (ProgramRun run = ProgramRun.Start(module.DeviceEntry("COM3")))
+            {
+                run.ConnectTo(module, Protocol.OSP);
                 run.SwitchTo(module, Protocol.NMEA);
                 run.Click(run.Form, "btnLowPower");
                 Assert.Equal("Not supported in NMEA mode. Switch to OSP.", ProgramRun.CloseMessageBox());

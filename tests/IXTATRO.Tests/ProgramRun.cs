@@ -172,6 +172,9 @@ namespace NMEA.Tests
             string text = Get<string>(box, "msgbox_text");
             box.Invoke((Action)box.Close);
             WaitFor(() => !OpenForms().Contains(box), 3000);
+
+            // let the box's modal loop unwind: a window closed inside it would not end Application.Run under Mono
+            Thread.Sleep(500);
             return text;
         }
 
@@ -342,9 +345,9 @@ namespace NMEA.Tests
                 this.Ui(this.Form.Close);
             }
 
-            this.uiThread.Join(10000);
-            while (null != CloseMessageBox(200))
+            if (!this.uiThread.Join(10000))
             {
+                throw new TimeoutException("Program.Main still runs; open: " + string.Join(", ", OpenForms().Select(form => form.GetType().Name + " '" + form.Text + "'")));
             }
         }
 
