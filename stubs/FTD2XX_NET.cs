@@ -395,19 +395,7 @@ namespace FTD2XX_NET
         /// <returns>FT_OK or FT_DEVICE_NOT_OPENED.</returns>
         public FT_STATUS ReadFT232REEPROM(FT232R_EEPROM_STRUCTURE ee232r)
         {
-            string description;
-            byte[] cbus = this.ReadCbus(out description);
-            if (cbus == null)
-            {
-                return FT_STATUS.FT_DEVICE_NOT_OPENED;
-            }
-
-            ee232r.Cbus0 = cbus[0];
-            ee232r.Cbus1 = cbus[1];
-            ee232r.Cbus2 = cbus[2];
-            ee232r.Cbus3 = cbus[3];
-            ee232r.Description = description;
-            return FT_STATUS.FT_OK;
+            return this.ReadEeprom(ee232r);
         }
 
         /// <summary>
@@ -427,19 +415,7 @@ namespace FTD2XX_NET
         /// <returns>FT_OK or FT_DEVICE_NOT_OPENED.</returns>
         public FT_STATUS ReadXSeriesEEPROM(FT_XSERIES_EEPROM_STRUCTURE eeX)
         {
-            string description;
-            byte[] cbus = this.ReadCbus(out description);
-            if (cbus == null)
-            {
-                return FT_STATUS.FT_DEVICE_NOT_OPENED;
-            }
-
-            eeX.Cbus0 = cbus[0];
-            eeX.Cbus1 = cbus[1];
-            eeX.Cbus2 = cbus[2];
-            eeX.Cbus3 = cbus[3];
-            eeX.Description = description;
-            return FT_STATUS.FT_OK;
+            return this.ReadEeprom(eeX);
         }
 
         /// <summary>
@@ -450,6 +426,26 @@ namespace FTD2XX_NET
         public FT_STATUS WriteXSeriesEEPROM(FT_XSERIES_EEPROM_STRUCTURE eeX)
         {
             return this.WriteCbus(eeX.Cbus0, eeX.Cbus1, eeX.Cbus2, eeX.Cbus3);
+        }
+
+        /// <summary>
+        /// Fills an EEPROM structure with the kept CBUS values and the entry's description.
+        /// </summary>
+        private FT_STATUS ReadEeprom(EEPROM_STRUCTURE eeprom)
+        {
+            string description;
+            byte[] cbus = this.ReadCbus(out description);
+            if (cbus == null)
+            {
+                return FT_STATUS.FT_DEVICE_NOT_OPENED;
+            }
+
+            eeprom.Cbus0 = cbus[0];
+            eeprom.Cbus1 = cbus[1];
+            eeprom.Cbus2 = cbus[2];
+            eeprom.Cbus3 = cbus[3];
+            eeprom.Description = description;
+            return FT_STATUS.FT_OK;
         }
 
         /// <summary>
@@ -564,9 +560,9 @@ namespace FTD2XX_NET
         }
 
         /// <summary>
-        /// EEPROM contents of an FT232R device (the parts used here).
+        /// EEPROM contents of a device (the parts used here).
         /// </summary>
-        public class FT232R_EEPROM_STRUCTURE
+        public class EEPROM_STRUCTURE
         {
             /// <summary>CBUS0 function.</summary>
             public byte Cbus0;
@@ -585,24 +581,17 @@ namespace FTD2XX_NET
         }
 
         /// <summary>
-        /// EEPROM contents of an X-series device (the parts used here).
+        /// EEPROM contents of an FT232R device.
         /// </summary>
-        public class FT_XSERIES_EEPROM_STRUCTURE
+        public class FT232R_EEPROM_STRUCTURE : EEPROM_STRUCTURE
         {
-            /// <summary>CBUS0 function.</summary>
-            public byte Cbus0;
+        }
 
-            /// <summary>CBUS1 function.</summary>
-            public byte Cbus1;
-
-            /// <summary>CBUS2 function.</summary>
-            public byte Cbus2;
-
-            /// <summary>CBUS3 function.</summary>
-            public byte Cbus3;
-
-            /// <summary>Product description.</summary>
-            public string Description = string.Empty;
+        /// <summary>
+        /// EEPROM contents of an X-series device.
+        /// </summary>
+        public class FT_XSERIES_EEPROM_STRUCTURE : EEPROM_STRUCTURE
+        {
         }
 
         /// <summary>

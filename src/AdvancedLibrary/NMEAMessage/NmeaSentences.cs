@@ -69,12 +69,13 @@ namespace NmeaParser.Nmea
         {
             return string.Format(
                 CultureInfo.InvariantCulture,
-                "GGA: Latitude {0:0.000000}° Longitude {1:0.000000}° Altitude {2}m Satellites {3} Fix time {4:hh\\:mm\\:ss}",
+                "{5}: Latitude {0:0.000000}° Longitude {1:0.000000}° Altitude {2}m Satellites {3} Fix time {4:hh\\:mm\\:ss}",
                 this.Latitude,
                 this.Longitude,
                 this.Altitude,
                 this.NumberOfSatellites,
-                this.FixTime);
+                this.FixTime,
+                this.MessageType.Substring(2));
         }
     }
 
@@ -444,9 +445,9 @@ namespace NmeaParser.Nmea
     }
 
     /// <summary>
-    /// GNS: GNSS fix data.
+    /// GNS: GNSS fix data, the fields that the program reads laid out as in GGA.
     /// </summary>
-    public class Gns : NmeaMessage
+    public class Gns : Gga
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="Gns"/> class.
@@ -454,58 +455,6 @@ namespace NmeaParser.Nmea
         /// <param name="sentence">The checked sentence without CR LF.</param>
         internal Gns(string sentence) : base(sentence)
         {
-            this.FixTime = ParseTime(this.Part(0));
-            this.Latitude = ParseDegrees(this.Part(1), this.Part(2));
-            this.Longitude = ParseDegrees(this.Part(3), this.Part(4));
-            this.NumberOfSatellites = ParseInt(this.Part(6));
-            this.Hdop = ParseDouble(this.Part(7));
-            this.Altitude = ParseDouble(this.Part(8));
-        }
-
-        /// <summary>
-        /// Gets the latitude in degrees, negative south; NaN when empty.
-        /// </summary>
-        public double Latitude { get; }
-
-        /// <summary>
-        /// Gets the longitude in degrees, negative west; NaN when empty.
-        /// </summary>
-        public double Longitude { get; }
-
-        /// <summary>
-        /// Gets the altitude above mean sea level in meters; NaN when empty.
-        /// </summary>
-        public double Altitude { get; }
-
-        /// <summary>
-        /// Gets the number of satellites in use.
-        /// </summary>
-        public int NumberOfSatellites { get; }
-
-        /// <summary>
-        /// Gets the horizontal dilution of precision; NaN when empty.
-        /// </summary>
-        public double Hdop { get; }
-
-        /// <summary>
-        /// Gets the UTC time of the fix.
-        /// </summary>
-        public TimeSpan FixTime { get; }
-
-        /// <summary>
-        /// Creates a short interpreted text of the message.
-        /// </summary>
-        /// <returns>The interpreted text.</returns>
-        public override string ToString()
-        {
-            return string.Format(
-                CultureInfo.InvariantCulture,
-                "GNS: Latitude {0:0.000000}° Longitude {1:0.000000}° Altitude {2}m Satellites {3} Fix time {4:hh\\:mm\\:ss}",
-                this.Latitude,
-                this.Longitude,
-                this.Altitude,
-                this.NumberOfSatellites,
-                this.FixTime);
         }
     }
 

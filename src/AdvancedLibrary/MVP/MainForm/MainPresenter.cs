@@ -235,15 +235,10 @@ namespace NMEA
         {
             if (message is Gga gga)
             {
+                // GGA and GNS
                 this.navigationModel.UpdateLocation(gga.Latitude, gga.Longitude, gga.Altitude);
                 this.navigationModel.NumberOfSatellitesUsed = gga.NumberOfSatellites;
                 this.UpdateTimeOfDay(gga.FixTime);
-            }
-            else if (message is Gns gns)
-            {
-                this.navigationModel.UpdateLocation(gns.Latitude, gns.Longitude, gns.Altitude);
-                this.navigationModel.NumberOfSatellitesUsed = gns.NumberOfSatellites;
-                this.UpdateTimeOfDay(gns.FixTime);
             }
             else if (message is Rmc rmc)
             {
