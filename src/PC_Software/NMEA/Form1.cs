@@ -293,14 +293,7 @@ namespace NMEA
 
         public void ShowError(string errorMessage)
         {
-            // The box runs on the UI thread: Mono's X11 driver hangs when two threads run message loops.
-            if (this.InvokeRequired)
-            {
-                this.Invoke((Action<string>)this.ShowError, errorMessage);
-                return;
-            }
-
-            MessageBox.Show(errorMessage);
+            GuiControl.ShowMessageBox(this, errorMessage);
         }
 
         public void ShowUsedProtocol(string usedProtocol)

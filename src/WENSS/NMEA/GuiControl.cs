@@ -658,9 +658,31 @@ namespace NMEA
         }
 
         /// <summary>
+        /// Shows a message box on the thread of the <see cref="Control" />: Mono's X11 driver hangs
+        /// when two threads run message loops.
+        /// </summary>
+        public static void ShowMessageBox(Control control, string text)
+        {
+            if (control.InvokeRequired)
+            {
+                SafeShowMessageBox d = new SafeShowMessageBox(ShowMessageBox);
+                control.Invoke(d, new object[] { control, text });
+            }
+            else
+            {
+                MessageBox.Show(text);
+            }
+        }
+
+        /// <summary>
         /// A delegate.
         /// </summary>
         private delegate void SafeAddControl(Control control, Control toBeAdded);
+
+        /// <summary>
+        /// A delegate.
+        /// </summary>
+        private delegate void SafeShowMessageBox(Control control, string text);
 
         /// <summary>
         /// A delegate.
