@@ -139,13 +139,24 @@ namespace NMEA.Tests
                 run.Ui(() =>
                 {
                     CheckedListBox types = ProgramRun.Get<CheckedListBox>(run.Form, "checkedListMsgTypes");
-                    types.SetItemChecked(types.Items.IndexOf("ZDA"), true);
-                    types.SelectedItem = "ZDA";
+                    types.SetItemChecked(types.Items.IndexOf("EPE"), true);
+                    types.SelectedItem = "EPE";
                 });
 
-                run.ExpectOutput("TX: Set message type ZDA to 1");
-                Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,08,00,01,01*")));
+                run.ExpectOutput("TX: Set message type EPE to 1");
+                Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,07,00,01,01*")));
                 Assert.True(NmeaMessage.IsNMEACommandDataValid(module.ReceivedText));
+
+                module.ClearReceived();
+                run.Ui(() =>
+                {
+                    CheckedListBox types = ProgramRun.Get<CheckedListBox>(run.Form, "checkedListMsgTypes");
+                    types.SetItemChecked(types.Items.IndexOf("GNS"), false);
+                    types.SelectedItem = "GNS";
+                });
+
+                run.ExpectOutput("TX: Set message type GNS to 0");
+                Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,09,00,00,01*")));
 
                 run.SwitchTo(module, Protocol.OSP);
                 module.ClearReceived();

@@ -222,9 +222,19 @@ namespace NmeaParser.Nmea.Psrf
             VTG = 5,
 
             /// <summary>
+            /// EPE.
+            /// </summary>
+            EPE = 7,
+
+            /// <summary>
             /// ZDA.
             /// </summary>
             ZDA = 8,
+
+            /// <summary>
+            /// GNS.
+            /// </summary>
+            GNS = 9,
 
             /// <summary>
             /// No message.
