@@ -25,11 +25,13 @@ namespace NMEA.Tests
                 ShowSatelliteTab(run);
                 run.Connect();
                 byte[] gga = FakeModule.Nmea("GPGGA,123519.00,5207.1234,N,00911.4321,E,1,08,0.9,120.5,M,46.9,M,,");
-                module.Send(gga
-                    .Concat(FakeModule.Nmea("GPGSA,A,3,05,12,,,,,,,,,,,1.8,0.9,1.5"))
-                    .Concat(FakeModule.Nmea("GPGSV,2,1,05,05,45,120,42,12,30,200,35,17,60,300,28,20,10,045,"))
+                byte[] gsv = FakeModule.Nmea("GPGSV,2,1,05,05,45,120,42,12,30,200,35,17,60,300,28,20,10,045,")
                     .Concat(FakeModule.Nmea("GPGSV,2,2,05,24,05,330,15"))
-                    .Concat(FakeModule.Nmea("GLGSV,1,1,01,65,50,100,40"))
+                    .Concat(FakeModule.Nmea("GLGSV,1,1,01,65,50,100,40")).ToArray();
+                module.Send(gga
+                    .Concat(FakeModule.Nmea("GNGSA,A,3,05,12,,,,,,,,,,,1.8,0.9,1.5"))
+                    .Concat(FakeModule.Nmea("GNGSA,A,3,65,,,,,,,,,,,,1.8,0.9,1.5"))
+                    .Concat(gsv)
                     .Concat(FakeModule.Nmea("GPRMC,123519.00,A,5207.1234,N,00911.4321,E,10.8,84.4,101226,,,A"))
                     .Concat(FakeModule.Nmea("GPVTG,84.4,T,,M,10.8,N,20.0,K,A")).ToArray());
 
@@ -40,7 +42,11 @@ namespace NMEA.Tests
 
                 AssertNavigationView(run, "52.118723°", "9.190535°", "120.5m", "84.4°", "5.555556m/s", "Fix3D", "8", "Excellent", new DateTime(2026, 12, 10, 12, 35, 19));
                 Assert.Contains("Position DOP: 1.8", run.Ui(() => ProgramRun.Get<ToolTip>(run.NavigationView, "toolTipLinkQuality").GetToolTip(ProgramRun.Get<TextBox>(run.NavigationView, "textBoxLinkQuality"))));
-                AssertSatelliteRows(run, "5|45|120|42|Gps|Y", "12|30|200|35|Gps|Y", "17|60|300|28|Gps|N", "20|10|45|0|Gps|N", "24|5|330|15|Gps|N", "65|50|100|40|Glonass|N");
+                AssertSatelliteRows(run, "5|45|120|42|Gps|Y", "12|30|200|35|Gps|Y", "17|60|300|28|Gps|N", "20|10|45|0|Gps|N", "24|5|330|15|Gps|N", "65|50|100|40|Glonass|Y");
+
+                // The first GSA of the next fix starts the set anew.
+                module.Send(gga.Concat(FakeModule.Nmea("GPGSA,A,3,17,,,,,,,,,,,,1.8,0.9,1.5")).Concat(gsv).ToArray());
+                AssertSatelliteRows(run, "5|45|120|42|Gps|N", "12|30|200|35|Gps|N", "17|60|300|28|Gps|Y", "20|10|45|0|Gps|N", "24|5|330|15|Gps|N", "65|50|100|40|Glonass|N");
             }
         }
 
@@ -145,7 +151,7 @@ namespace NMEA.Tests
         {
             Func<string[]> shown = () => run.Ui(() => ProgramRun.Get<DataGridView>(run.SatelliteView, "infoTable").Rows.Cast<DataGridViewRow>()
                 .Where(row => !row.IsNewRow).Select(row => string.Join("|", row.Cells.Cast<DataGridViewCell>().Select(cell => cell.Value))).ToArray());
-            Assert.True(ProgramRun.WaitFor(() => shown().Length == rows.Length), string.Join(" / ", shown()));
+            Assert.True(ProgramRun.WaitFor(() => shown().OrderBy(row => row).SequenceEqual(rows.OrderBy(row => row))), string.Join(" / ", shown()));
             Assert.Equal(rows.OrderBy(row => row), shown().OrderBy(row => row));
         }
     }

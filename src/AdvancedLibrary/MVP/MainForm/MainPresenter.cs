@@ -33,6 +33,16 @@ namespace NMEA
         /// </summary>
         private readonly List<byte> receiveBuffer = new List<byte>();
 
+        /// <summary>
+        /// The NMEA sentence handled last; used by the reader thread only.
+        /// </summary>
+        private NmeaMessage previousNmeaMessage;
+
+        /// <summary>
+        /// The satellites used of the GSA sentences that followed each other last (one GSA per system of a fix).
+        /// </summary>
+        private IReadOnlyList<int> satellitesUsedInFix = new int[0];
+
         private ConfigurationPresenter configurationPresenter;
         private NavigationPresenter navigationPresenter;
         private Thread readerThread;
@@ -265,12 +275,15 @@ namespace NMEA
                 this.navigationModel.PositionDOP = gsa.Pdop;
                 this.navigationModel.HorizontalDOP = gsa.Hdop;
                 this.navigationModel.VerticalDOP = gsa.Vdop;
-                this.navigationModel.UpdateUsedSatellites(gsa.SVs);
+                this.satellitesUsedInFix = (this.previousNmeaMessage is Gsa ? this.satellitesUsedInFix : new int[0]).Concat(gsa.SVs).ToList();
+                this.navigationModel.UpdateUsedSatellites(this.satellitesUsedInFix);
             }
             else if (message is Gsv gsv)
             {
                 this.navigationModel.UpdateSatelliteInformation(gsv.SVs, gsv.System, 1 == gsv.MessageNumber, gsv.MessageNumber == gsv.TotalMessages);
             }
+
+            this.previousNmeaMessage = message;
         }
 
         /// <summary>
