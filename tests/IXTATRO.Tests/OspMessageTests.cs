@@ -138,6 +138,12 @@ namespace NMEA.Tests
             Assert.Equal(resetConfiguration, message.Data[23] & mask);
         }
 
+        [Fact]
+        public void Mid128_HandsBackItsPlaceholderForAnUnknownMode()
+        {
+            Assert.Equal("00", MID128InitDataSourceReq.CreateMID128InitDataSourceReq(CommunicationModel.ResetMode.UNKNOWN));
+        }
+
         [Theory]
         [InlineData(PSRF103.ControlMode.Turn5HzOn, 0x04)]
         [InlineData(PSRF103.ControlMode.Turn10HzOn, 0x20)]

@@ -13,8 +13,7 @@ namespace NMEA.OSP
             {
                 case CommunicationModel.ResetMode.UNKNOWN:
                     {
-                        command = "00";
-                        break;
+                        return "00";
                     }
                 case CommunicationModel.ResetMode.COLD_START:
                     {
