@@ -135,28 +135,23 @@ namespace NMEA.Tests
                 run.ExpectOutput("TX: Set message frequency to 5Hz");
                 Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,00,06,00,01*")));
 
-                module.ClearReceived();
-                run.Ui(() =>
+                Action<string, bool, string> toggle = (type, isChecked, command) =>
                 {
-                    CheckedListBox types = ProgramRun.Get<CheckedListBox>(run.Form, "checkedListMsgTypes");
-                    types.SetItemChecked(types.Items.IndexOf("EPE"), true);
-                    types.SelectedItem = "EPE";
-                });
+                    module.ClearReceived();
+                    run.Ui(() =>
+                    {
+                        CheckedListBox types = ProgramRun.Get<CheckedListBox>(run.Form, "checkedListMsgTypes");
+                        types.SetItemChecked(types.Items.IndexOf(type), isChecked);
+                        types.SelectedItem = type;
+                    });
 
-                run.ExpectOutput("TX: Set message type EPE to 1");
-                Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,07,00,01,01*")));
+                    run.ExpectOutput("TX: Set message type " + type + " to " + (isChecked ? 1 : 0));
+                    Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith(command)));
+                };
+
+                toggle("EPE", true, "$PSRF103,07,00,01,01*");
                 Assert.True(NmeaMessage.IsNMEACommandDataValid(module.ReceivedText));
-
-                module.ClearReceived();
-                run.Ui(() =>
-                {
-                    CheckedListBox types = ProgramRun.Get<CheckedListBox>(run.Form, "checkedListMsgTypes");
-                    types.SetItemChecked(types.Items.IndexOf("GNS"), false);
-                    types.SelectedItem = "GNS";
-                });
-
-                run.ExpectOutput("TX: Set message type GNS to 0");
-                Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,09,00,00,01*")));
+                toggle("GNS", false, "$PSRF103,09,00,00,01*");
 
                 run.SwitchTo(module, Protocol.OSP);
                 module.ClearReceived();
