@@ -136,11 +136,6 @@ namespace NMEA.Tests
             Assert.Equal(24, message.Data.Length);
             Assert.Equal(12, message.Data[22]);
             Assert.Equal(resetConfiguration, message.Data[23] & mask);
-        }
-
-        [Fact]
-        public void Mid128_HandsBackItsPlaceholderForAnUnknownMode()
-        {
             Assert.Equal("00", MID128InitDataSourceReq.CreateMID128InitDataSourceReq(CommunicationModel.ResetMode.UNKNOWN));
         }
 
