@@ -120,14 +120,14 @@ namespace NMEA
         {
             if (logger_active)
             {
-                //If the directory does not exist, create it. Otherwise, do nothing
-                if (!Directory.Exists(directory_path))
-                {
-                    Directory.CreateDirectory(directory_path);
-                }
-
                 try
                 {
+                    //If the directory does not exist, create it. Otherwise, do nothing
+                    if (!Directory.Exists(directory_path))
+                    {
+                        Directory.CreateDirectory(directory_path);
+                    }
+
                     File.SetAttributes(directory_path, FileAttributes.Normal);
 
                     using (StreamWriter file = new StreamWriter(fullFileName, true))

@@ -145,8 +145,7 @@ namespace NMEA
                     communicationModel.AwaitedReponseReceived();
                 }
             }
-            if (NmeaParser.Nmea.Psrf.Psrf150.PSRF150_OkToSend.Undefined == okToSend
-                || NmeaParser.Nmea.Psrf.Psrf150.PSRF150_OkToSend.ReceiverOn == okToSend)
+            if (NmeaParser.Nmea.Psrf.Psrf150.PSRF150_OkToSend.ReceiverOn == okToSend)
             {
                 resetSuccess = true;
                 StartMeasurement();

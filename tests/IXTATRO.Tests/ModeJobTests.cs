@@ -15,7 +15,7 @@ namespace NMEA.Tests
     public class ModeJobTests
     {
         [Fact]
-        public void QualificationChecksTheModuleNameAndSelectsAModuleThroughTheMultiplexer()
+        public void QualificationChecksTheModuleNameSelectsModulesAndRunsACommandOnEach()
         {
             using (FakeModule module = new FakeModule())
             using (ProgramRun run = ProgramRun.Start(module.DeviceEntry("COM3"), "-qualification"))
@@ -41,6 +41,19 @@ namespace NMEA.Tests
                 }
 
                 Assert.Equal(7, Regex.Matches(module.ReceivedText, @"\$PSRF117,16\*0B").Count);
+
+                run.Select(run.Form, "comboBoxQualiModules", "All");
+                run.Click(run.Form, "btnQualiSelectModule");
+                Assert.True(ProgramRun.WaitFor(() => run.ConfigurationOutput.Last().EndsWith("Status Multiplexer switched module 1 to channel: 8")));
+                module.ClearReceived();
+                run.Ui(() =>
+                {
+                    CheckedListBox types = ProgramRun.Get<CheckedListBox>(run.Form, "checkedListMsgTypes");
+                    types.SetItemChecked(types.Items.IndexOf("EPE"), true);
+                    types.SelectedItem = "EPE";
+                });
+
+                Assert.True(ProgramRun.WaitFor(() => Regex.Matches(module.ReceivedText, @"\$PSRF103,07,00,01,01\*").Count == 8, 20000), module.ReceivedText);
             }
         }
 

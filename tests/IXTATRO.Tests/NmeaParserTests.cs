@@ -22,7 +22,7 @@ namespace NMEA.Tests
 
             var gns = Assert.IsType<Gns>(NmeaMessage.Parse(Sentence("$GNGNS,014035.50,4332.6900,S,17235.4800,W,AA,13,0.9,25.6,11.2,,")));
             Near(new[] { -(43 + (32.69 / 60)), -(172 + (35.48 / 60)), 25.6, 0.9 }, gns.Latitude, gns.Longitude, gns.Altitude, gns.Hdop);
-            Assert.Equal(new object[] { 13, new TimeSpan(0, 1, 40, 35, 500) }, new object[] { gns.NumberOfSatellites, gns.FixTime });
+            Assert.Equal(new object[] { 13, 1, new TimeSpan(0, 1, 40, 35, 500) }, new object[] { gns.NumberOfSatellites, gns.Quality, gns.FixTime });
 
             var rmc = Assert.IsType<Rmc>(NmeaMessage.Parse("$GPRMC,123519,A,4807.038,N,01131.000,E,022.4,084.4,230394,003.1,W*6a"));
             Near(new[] { 48 + (7.038 / 60), 22.4, 84.4 }, rmc.Latitude, rmc.Speed, rmc.Course);

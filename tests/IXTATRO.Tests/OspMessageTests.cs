@@ -91,6 +91,42 @@ namespace NMEA.Tests
             NmeaParserTests.Near(new[] { 123456.789, 2.5, 1.8, 0.9, double.NaN, double.NaN }, dops);
         }
 
+        [Fact]
+        public void Parse_Mid2_ReadsASignedEcefPosition()
+        {
+            byte[] data = new byte[28];
+            Put(data, 0, -4000000, 4);
+            Put(data, 4, 3000000, 4);
+            Put(data, 8, -1, 4);
+
+            var message = Assert.IsType<MID2NavDataInd>(OspMessage.Parse(Frame(0x02, data)));
+
+            Assert.Equal(new long[] { -4000000, 3000000, -1 }, new long[] { message.PositionX, message.PositionY, message.PositionZ });
+        }
+
+        [Fact]
+        public void Parse_Mid129_SkipsAnUnknownDebugMode()
+        {
+            byte[] data = new byte[23];
+            data[0] = 3;
+            data[1] = 5;
+            Put(data, 21, 4800, 2);
+
+            var message = Assert.IsType<MID129>(OspMessage.Parse(Frame(0x81, data)));
+
+            Assert.Equal(new object[] { MID129.DebugMode.NaN, (byte)5, 4800 }, new object[] { message.Mode, message.NmeaCfg[0].Rate, message.Baudrate });
+        }
+
+        [Fact]
+        public void Mid222_IsParsedByItsIdAndSetsTheTechnologiesAsHex()
+        {
+            Assert.IsType<MID222LocationTechnology>(OspMessage.Parse(Frame(0xDE, 0x10)));
+            Assert.IsType<UnknownOspMessage>(OspMessage.Parse(Frame(0xE1, 0x10)));
+            Assert.StartsWith(
+                "A0A2000EDE1000000000" + "01" + "0003",
+                MID222LocationTechnology.CreateMID222LocationTechnology(Sys.Glonass, MID222LocationTechnology.GNSSTechnology.GPS | MID222LocationTechnology.GNSSTechnology.GLONASS));
+        }
+
         [Theory]
         [InlineData(0, Psrf150.PSRF150_OkToSend.Nok)]
         [InlineData(1, Psrf150.PSRF150_OkToSend.ReceiverOn)]

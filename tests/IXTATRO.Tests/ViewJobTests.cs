@@ -101,6 +101,12 @@ namespace NMEA.Tests
 
                 Assert.True(ProgramRun.WaitFor(() => run.Lines(view, "listboxMeasurementProtocol").Last() == "Measurement was aborted"));
                 Assert.True(ProgramRun.WaitFor(() => run.Text(view, "btnStartMeasurement") == "Start"));
+
+                // A module that never confirms the reset: other sentences are no confirmation.
+                module.Answer = chunk => FakeModule.Nmea("GPGSA,A,3,05,12,,,,,,,,,,,1.8,0.9,1.5");
+                run.Type(view, "textBoxAmountMeasurement", "1");
+                run.Click(view, "btnStartMeasurement");
+                Assert.True(ProgramRun.WaitFor(() => run.Lines(view, "listboxMeasurementProtocol").Last() == "Could not reset module", 15000));
             }
         }
 

@@ -59,7 +59,7 @@ namespace NmeaParser.Nmea
         /// <summary>
         /// Gets the fix quality (0 invalid, 1 GPS fix, 2 DGPS fix, 6 estimated).
         /// </summary>
-        public int Quality { get; }
+        public int Quality { get; protected set; }
 
         /// <summary>
         /// Creates a short interpreted text of the message.
@@ -445,7 +445,7 @@ namespace NmeaParser.Nmea
     }
 
     /// <summary>
-    /// GNS: GNSS fix data, the fields that the program reads laid out as in GGA.
+    /// GNS: GNSS fix data, the fields that the program reads laid out as in GGA, but the quality given as mode letters.
     /// </summary>
     public class Gns : Gga
     {
@@ -455,6 +455,8 @@ namespace NmeaParser.Nmea
         /// <param name="sentence">The checked sentence without CR LF.</param>
         internal Gns(string sentence) : base(sentence)
         {
+            // One mode letter per system; the first one's N, A, D, P, R, F, E, M, S are the GGA qualities 0 to 8.
+            this.Quality = this.Part(5).Length > 0 ? "NADPRFEMS".IndexOf(this.Part(5)[0]) : 0;
         }
     }
 

@@ -229,7 +229,7 @@ namespace NMEA.OSP
             { // Shutdown
                 return new MID205Shutdown(mid, data);
             }
-            else if (0xE1 == mid)
+            else if (0xDE == mid)
             { // Location technology
                 return new MID222LocationTechnology(mid, data);
             }

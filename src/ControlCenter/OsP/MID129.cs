@@ -21,7 +21,8 @@ namespace NMEA.OSP {
             if (data[offset] > 2)
                 tmpMode = 0xFF;
             else
-                tmpMode = (int)data[offset++];
+                tmpMode = (int)data[offset];
+            offset++;
             this.Mode =(DebugMode)tmpMode;
             this.NmeaCfg = new NmeaCfgField[10];
             for (int i = 0; i < this.NmeaCfg.Length; i++)

@@ -58,7 +58,7 @@ namespace NMEA.OSP
                     }
             }
 
-            command += enabledTechnologys.ToString();
+            command += ByteASCIIConverter.ConvertToHexString((short)enabledTechnologys, ByteASCIIConverter.Endianness.BIG_ENDIAN);
 
             command += "00000000000000";
             command += OspMessage.CalculateChecksum(command.Substring(8));

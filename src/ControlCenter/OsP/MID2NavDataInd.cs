@@ -69,9 +69,9 @@ namespace NMEA.OSP {
             this.GpsTow = Convert.ToDouble(fix32) / 1000;
         }
 
-        public UInt32 PositionX { get; }
-        public UInt32 PositionY { get; }
-        public UInt32 PositionZ { get; }
+        public Int32 PositionX { get; }
+        public Int32 PositionY { get; }
+        public Int32 PositionZ { get; }
 
         public Double VelocityX { get; }
         public Double VelocityY { get; }

@@ -776,7 +776,7 @@ namespace NMEA
             }
             else if ((e.OspMessage != null) && (90 == e.OspMessage.Mid))
             {
-                this.communicationModel.AwaitedReponseReceived();
+                this.ResponseReceived();
 
                 MID90PowerModesResp mid90PowerModesResp = (MID90PowerModesResp)e.OspMessage;
                 this.powerModeView.EnableView(false);
@@ -905,6 +905,7 @@ namespace NMEA
                     case CommunicationModel.Protocol.NMEA:
                         sentCmd = Psrf100.CreateNewPsrf100Command(Psrf100.PSRF100Protocol.NMEA, newBaudRate);
                         cmdSent = this.communicationModel.SendNmeaSentence(sentCmd);
+                        qualificationFuncRunning.Set(); // no response awaited: the next module may go on
                         this.configView.ConfigurationStatusOutput("Baud rate of com port can not be changed automatically. Please change it manually");
                         break;
                     case CommunicationModel.Protocol.OSP:
@@ -1117,6 +1118,8 @@ namespace NMEA
 
                 this.configView.ConfigurationTxOutput(output);
             }
+
+            qualificationFuncRunning.Set(); // no response awaited: the next module may go on
         }
 
 
