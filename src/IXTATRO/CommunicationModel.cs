@@ -418,11 +418,11 @@ namespace NMEA
         public void AwaitedReponseReceived()
         {
             this.ResponseReceived = null;
-            if (null != this.responseTimer)
+            System.Timers.Timer timer = Interlocked.Exchange(ref this.responseTimer, null);
+            if (null != timer)
             {
-                this.responseTimer.Stop();
-                this.responseTimer.Dispose();
-                this.responseTimer = null;
+                timer.Stop();
+                timer.Dispose();
             }
         }
         #region Response Handling
