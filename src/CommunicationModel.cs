@@ -219,9 +219,9 @@ namespace NMEA
         /// </summary>
         public CommunicationModel()
         {
-            var cmModel = new FTDIConnection();
-            this.SerialInterface = cmModel;
-            this.PinInterface = cmModel;
+            var ftdiConnection = new FTDIConnection();
+            this.SerialInterface = ftdiConnection;
+            this.PinInterface = ftdiConnection;
             this.usedProtocol = Protocol.Unknown;
 
             this.SerialInterface.ConnectionLost += this.ConnectionLost;

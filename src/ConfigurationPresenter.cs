@@ -755,16 +755,16 @@ namespace NMEA
             MID218PowerModes.POWER_MODES mode = this.powerModeView.SelectedPowerMode;
             int[] parameters = this.powerModeView.Parameters;
             String cmd = MID218PowerModes.CreateMID218PowerMode(mode, parameters);
-            String sentCmd = null;
+            String output = null;
             if (this.InterpreteOutputData)
             {
-                sentCmd = "Set power mode " + Enum.GetName(typeof(MID218PowerModes.POWER_MODES), mode);
+                output = "Set power mode " + Enum.GetName(typeof(MID218PowerModes.POWER_MODES), mode);
             }
             else
             {
-                sentCmd = cmd;
+                output = cmd;
             }
-            this.configView.ConfigurationTxOutput(sentCmd);
+            this.configView.ConfigurationTxOutput(output);
             this.communicationModel.SendOSPSentence(cmd, this.ResponseSetPowerMode, 500);
         }
 

@@ -609,7 +609,7 @@ namespace NMEA
         /// <param name="cbusChange">One Flag per cbus pin (4)</param>
         public bool ConfigureFTDI_IO(FTDI.FT_DEVICE deviceType, bool[] cbusChange, byte[] cbusOptions)
         {
-            FTDI.FT_DEVICE ftdiDevice = FTDI.FT_DEVICE.FT_DEVICE_UNKNOWN;
+            FTDI.FT_DEVICE connectedDeviceType = FTDI.FT_DEVICE.FT_DEVICE_UNKNOWN;
             // Check if device is open
             if (null == this.ftdiDevice)
             {
@@ -633,13 +633,13 @@ namespace NMEA
             }
 
             // Get device type from connected device (232R or X-Series)
-            if (this.ftdiDevice.GetDeviceType(ref ftdiDevice) != FTDI.FT_STATUS.FT_OK)
+            if (this.ftdiDevice.GetDeviceType(ref connectedDeviceType) != FTDI.FT_STATUS.FT_OK)
             {
                 return false;
             }
 
             // Check if requested deviceType matches found devicetype
-            if (ftdiDevice != deviceType)
+            if (connectedDeviceType != deviceType)
             {
                 return false;
             }

@@ -380,7 +380,7 @@ namespace NMEA
             EventHelper.InvokeEventsInThread(this.CloseApp, this, EventArgs.Empty);
         }
 
-        private void ComboBox_COMPort_MouseDown(object sender, EventArgs e)
+        private void ButtonUpdateComPorts_Click(object sender, EventArgs e)
         {
             EventHelper.InvokeEventsInThread(this.UpdateComPortNames, this, EventArgs.Empty);
         }
@@ -1078,7 +1078,7 @@ namespace NMEA
             this.button1.Size = new System.Drawing.Size(33, 33);
             this.button1.TabIndex = 25;
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.ComboBox_COMPort_MouseDown);
+            this.button1.Click += new System.EventHandler(this.ButtonUpdateComPorts_Click);
             // 
             // label2
             // 

@@ -259,7 +259,7 @@ namespace NMEA
                 int measurementsToDo = measurementView.AmountMeasurements;
                 int timeoutInMs = measurementView.MaxTimeoutSec * 1000;
                 long measuredTime = 0;
-                long measuredTimeValidCount = 0;
+                long measuredTimeValidSum = 0;
                 int measuredTimeValidAmount = 0;
                 string fixMode = measurementView.FixMode;
                 fixModeSelected = ParseFixMode(fixMode);
@@ -301,7 +301,7 @@ namespace NMEA
                                 + " Latitude: "
                                 + location.Latitude,
                                 false);
-                            measuredTimeValidCount += measuredTime;
+                            measuredTimeValidSum += measuredTime;
                             measuredTimeValidAmount++;
                         }
                         else if (0 == measuredTime)
@@ -324,7 +324,7 @@ namespace NMEA
                 int averageTime = 0;
                 if (measuredTimeValidAmount > 0)
                 {
-                    averageTime = (int)(measuredTimeValidCount / measuredTimeValidAmount);
+                    averageTime = (int)(measuredTimeValidSum / measuredTimeValidAmount);
                 }
                 measurementView.ShowTimeToFix(averageTime);
                 Log("Average \"Time To Fix\": " + averageTime, false);

@@ -335,7 +335,7 @@ namespace NMEA
         {
             if (this.groupBoxFullPowerModeParams.InvokeRequired)
             {
-                SafeGetPtfParameters invoker = new SafeGetPtfParameters(GetFullPowerParameters);
+                SafeGetFullPowerParameters invoker = new SafeGetFullPowerParameters(GetFullPowerParameters);
                 return (int[])(this.groupBoxFullPowerModeParams.Invoke(invoker));
             }
 

@@ -9,7 +9,7 @@ namespace NMEA
     {
         private static readonly object graphicsLock = new object();
         private readonly Pen drawingPen;
-        private readonly SolidBrush drawinPrush;
+        private readonly SolidBrush drawingBrush;
         private readonly SolidBrush stringBrush;
         const int STRING_CHAR_SIZE = 10;
         private Graphics graphics;
@@ -22,7 +22,7 @@ namespace NMEA
             GuiControl.SetDoubleBuffered(drawingSpace, true);
             graphics = null;
             drawingPen = new Pen(Color.Black, 1);
-            drawinPrush = new SolidBrush(Color.Black);
+            drawingBrush = new SolidBrush(Color.Black);
             stringBrush = new SolidBrush(Color.Black);
         }
 
@@ -97,8 +97,8 @@ namespace NMEA
                     this.graphics.DrawEllipse(drawingPen, rectangle);
                     if (isFilled)
                     {
-                        this.drawinPrush.Color = color;
-                        this.graphics.FillEllipse(this.drawinPrush, rectangle);
+                        this.drawingBrush.Color = color;
+                        this.graphics.FillEllipse(this.drawingBrush, rectangle);
                     }
                 }
             }
@@ -123,8 +123,8 @@ namespace NMEA
                     this.graphics.DrawPolygon(this.drawingPen, points);
                     if (isFilled)
                     {
-                        this.drawinPrush.Color = color;
-                        this.graphics.FillPolygon(this.drawinPrush, points);
+                        this.drawingBrush.Color = color;
+                        this.graphics.FillPolygon(this.drawingBrush, points);
                     }
                 }
             }
@@ -149,8 +149,8 @@ namespace NMEA
                     this.graphics.DrawPolygon(this.drawingPen, points);
                     if (isFilled)
                     {
-                        this.drawinPrush.Color = color;
-                        this.graphics.FillPolygon(this.drawinPrush, points);
+                        this.drawingBrush.Color = color;
+                        this.graphics.FillPolygon(this.drawingBrush, points);
                     }
                 }
             }
@@ -170,8 +170,8 @@ namespace NMEA
                     this.graphics.DrawRectangles(this.drawingPen, new RectangleF[] { rectangle });
                     if (isFilled)
                     {
-                        this.drawinPrush.Color = color;
-                        this.graphics.FillRectangle(this.drawinPrush, rectangle);
+                        this.drawingBrush.Color = color;
+                        this.graphics.FillRectangle(this.drawingBrush, rectangle);
                     }
                 }
             }

@@ -268,8 +268,8 @@ namespace NMEA
             this.listboxMeasurementProtocol = new System.Windows.Forms.ListBox();
             this.groupBoxResult = new System.Windows.Forms.GroupBox();
             this.btnOpenLogFile = new System.Windows.Forms.Button();
-            this.labelTimeToFixAvrg = new System.Windows.Forms.Label();
             this.labelTimeToFixSuccessAmount = new System.Windows.Forms.Label();
+            this.labelTimeToFixAvrg = new System.Windows.Forms.Label();
             this.textBoxTimeToFixAvrg = new System.Windows.Forms.TextBox();
             this.textBoxTimeToFixSuccessAmount = new System.Windows.Forms.TextBox();
             this.groupBoxChecksum = new System.Windows.Forms.GroupBox();
@@ -431,8 +431,8 @@ namespace NMEA
             // groupBoxResult
             // 
             this.groupBoxResult.Controls.Add(this.btnOpenLogFile);
-            this.groupBoxResult.Controls.Add(this.labelTimeToFixAvrg);
             this.groupBoxResult.Controls.Add(this.labelTimeToFixSuccessAmount);
+            this.groupBoxResult.Controls.Add(this.labelTimeToFixAvrg);
             this.groupBoxResult.Controls.Add(this.textBoxTimeToFixAvrg);
             this.groupBoxResult.Controls.Add(this.textBoxTimeToFixSuccessAmount);
             this.groupBoxResult.Location = new System.Drawing.Point(575, 20);
@@ -452,21 +452,21 @@ namespace NMEA
             this.btnOpenLogFile.UseVisualStyleBackColor = true;
             this.btnOpenLogFile.Click += new System.EventHandler(this.btnOpenLogFile_Click);
             // 
-            // labelTimeToFixAvrg
-            // 
-            this.labelTimeToFixAvrg.Location = new System.Drawing.Point(6, 25);
-            this.labelTimeToFixAvrg.Name = "labelTimeToFixAvrg";
-            this.labelTimeToFixAvrg.Size = new System.Drawing.Size(90, 15);
-            this.labelTimeToFixAvrg.TabIndex = 0;
-            this.labelTimeToFixAvrg.Text = "Successfull fixes:";
-            // 
             // labelTimeToFixSuccessAmount
             // 
-            this.labelTimeToFixSuccessAmount.Location = new System.Drawing.Point(6, 53);
+            this.labelTimeToFixSuccessAmount.Location = new System.Drawing.Point(6, 25);
             this.labelTimeToFixSuccessAmount.Name = "labelTimeToFixSuccessAmount";
-            this.labelTimeToFixSuccessAmount.Size = new System.Drawing.Size(110, 15);
-            this.labelTimeToFixSuccessAmount.TabIndex = 1;
-            this.labelTimeToFixSuccessAmount.Text = "Time To Fix Average:";
+            this.labelTimeToFixSuccessAmount.Size = new System.Drawing.Size(90, 15);
+            this.labelTimeToFixSuccessAmount.TabIndex = 0;
+            this.labelTimeToFixSuccessAmount.Text = "Successfull fixes:";
+            // 
+            // labelTimeToFixAvrg
+            // 
+            this.labelTimeToFixAvrg.Location = new System.Drawing.Point(6, 53);
+            this.labelTimeToFixAvrg.Name = "labelTimeToFixAvrg";
+            this.labelTimeToFixAvrg.Size = new System.Drawing.Size(110, 15);
+            this.labelTimeToFixAvrg.TabIndex = 1;
+            this.labelTimeToFixAvrg.Text = "Time To Fix Average:";
             // 
             // textBoxTimeToFixAvrg
             // 
@@ -689,8 +689,8 @@ namespace NMEA
         private System.Windows.Forms.GroupBox groupBoxResult;
         private System.Windows.Forms.Label labelAmountMeasurement;
         private System.Windows.Forms.Label labelMaxTimeout;
-        private System.Windows.Forms.Label labelTimeToFixAvrg;
         private System.Windows.Forms.Label labelTimeToFixSuccessAmount;
+        private System.Windows.Forms.Label labelTimeToFixAvrg;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.ListBox listboxMeasurementProtocol;
         private System.Windows.Forms.TextBox textBoxAmountMeasurement;

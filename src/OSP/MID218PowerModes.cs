@@ -170,10 +170,10 @@ namespace NMEA.OSP {
                 command += devStatus.ToString("X2");
             }
 
-            byte svein = (byte)parameters[1];
-            if (svein == 0 || 2 == svein || 6 == svein)
+            byte smartGnssMode = (byte)parameters[1];
+            if (smartGnssMode == 0 || 2 == smartGnssMode || 6 == smartGnssMode)
             {
-                command += svein.ToString("X2");
+                command += smartGnssMode.ToString("X2");
             }
 
 
@@ -187,17 +187,17 @@ namespace NMEA.OSP {
             command += ByteASCIIConverter.ConvertToHexString(tmp, ByteASCIIConverter.Endianness.BIG_ENDIAN);
 
             // Nominal off time
-            short asd = (short)(parameters[4] & 0x0000FFFF);
-            command += ByteASCIIConverter.ConvertToHexString(asd, ByteASCIIConverter.Endianness.BIG_ENDIAN);
+            short fieldValue = (short)(parameters[4] & 0x0000FFFF);
+            command += ByteASCIIConverter.ConvertToHexString(fieldValue, ByteASCIIConverter.Endianness.BIG_ENDIAN);
 
             // Search Window
-            asd = (short)(parameters[5] & 0x0000FFFF);
-            command += ByteASCIIConverter.ConvertToHexString(asd, ByteASCIIConverter.Endianness.BIG_ENDIAN);
+            fieldValue = (short)(parameters[5] & 0x0000FFFF);
+            command += ByteASCIIConverter.ConvertToHexString(fieldValue, ByteASCIIConverter.Endianness.BIG_ENDIAN);
 
 
             // Off Time
-            asd = (short)(parameters[6] & 0x0000FFFF);
-            command += ByteASCIIConverter.ConvertToHexString(asd, ByteASCIIConverter.Endianness.BIG_ENDIAN);
+            fieldValue = (short)(parameters[6] & 0x0000FFFF);
+            command += ByteASCIIConverter.ConvertToHexString(fieldValue, ByteASCIIConverter.Endianness.BIG_ENDIAN);
 
 
             //Power Settings
@@ -212,8 +212,8 @@ namespace NMEA.OSP {
             //Fixes to be avaraged (single fix)
             #region 1 or 3
 
-            asd = (short)(parameters[9] & 0x0000FFFF);
-            command += ByteASCIIConverter.ConvertToHexString(asd, ByteASCIIConverter.Endianness.BIG_ENDIAN);
+            fieldValue = (short)(parameters[9] & 0x0000FFFF);
+            command += ByteASCIIConverter.ConvertToHexString(fieldValue, ByteASCIIConverter.Endianness.BIG_ENDIAN);
 
             #endregion 1 or 3
 

@@ -23,7 +23,7 @@ namespace NMEA.OSP
             /// <summary> QZSS-IMES </summary>
             QZSS_IMES = 0x0040,
             /// <summary> GPS_L1C </summary>
-            GPSP_L1C = 0x0080,
+            GPS_L1C = 0x0080,
             /// <summary> BDS_III </summary>
             BDS_III = 0x0100,
             /// <summary> GNSS_EXT </summary>

@@ -31,16 +31,16 @@ namespace NMEA.OSP {
             int hour = data[offset++];
             int minute = data[offset++];
 
-            int second = data[offset++];
-            second <<= 8;
-            second += data[offset++];
+            int milliseconds = data[offset++];
+            milliseconds <<= 8;
+            milliseconds += data[offset++];
        
-            int milliSecond = second / 1000;
-            second %= 1000;
+            int seconds = milliseconds / 1000;
+            milliseconds %= 1000;
 
             if (this.NavigationValid)
             {
-                this.UtcDateTime = new DateTime(year, month, day, hour, minute, milliSecond, second);
+                this.UtcDateTime = new DateTime(year, month, day, hour, minute, seconds, milliseconds);
             }
             else
             {

@@ -286,11 +286,11 @@ namespace NMEA.OSP
             this.ExtendedWeekNumber = data[i++];
             this.ExtendedWeekNumber = (this.ExtendedWeekNumber << 8) + data[i++];
 
-            int timeSeconds = data[i++];
-            timeSeconds = (timeSeconds << 8) + data[i++];
-            timeSeconds = (timeSeconds << 8) + data[i++];
-            timeSeconds = (timeSeconds << 8) + data[i++];
-            this.TimeOfWeek = timeSeconds / 1000.0;
+            int timeOfWeekMs = data[i++];
+            timeOfWeekMs = (timeOfWeekMs << 8) + data[i++];
+            timeOfWeekMs = (timeOfWeekMs << 8) + data[i++];
+            timeOfWeekMs = (timeOfWeekMs << 8) + data[i++];
+            this.TimeOfWeek = timeOfWeekMs / 1000.0;
 
             i += 4;     // skip TowConfidence and TotalClockBias
 

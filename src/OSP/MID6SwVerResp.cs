@@ -23,10 +23,10 @@ namespace NMEA.OSP
             }
 
             int lenSw = data[0];
-            int lenNoemnal = data[1];
+            int lenCustomer = data[1];
 
             this.SiRFSoftwareVersionString = Encoding.UTF8.GetString(data, 2, lenSw);
-            this.CustmerSoftwareVersionString = Encoding.UTF8.GetString(data, lenSw + 2, lenNoemnal);
+            this.CustmerSoftwareVersionString = Encoding.UTF8.GetString(data, lenSw + 2, lenCustomer);
         }
 
         /// <summary>
