@@ -1405,7 +1405,7 @@ namespace NMEA
             if ((MinModuleNumber <= moduleNumber) && (moduleNumber <= MaxModuleNumber))
             {
                 /* signal path: MUX CH_A0 -> CBUS0 : Offset ... CH_B0 -> CBUS4: Offset + 4, CH.. B1, C1, D1  -> CBUS 5,6,7  */
-                byte pinState = (byte)(((byte)MaxModuleNumber) + moduleNumber - 1);
+                byte pinState = (byte)(MaxModuleNumber + moduleNumber - 1);
 
                 if (this.pinInterface != null)
                 {

@@ -343,7 +343,7 @@ namespace NMEA
             uint numBytesRead = 0;
 
             ftStatus = this.ftdiDevice.Read(response, (uint)bytesToRead, ref numBytesRead);
-            if (FTDI.FT_STATUS.FT_OK == ftStatus && (ulong)numBytesRead == (ulong)bytesToRead)
+            if (FTDI.FT_STATUS.FT_OK == ftStatus && numBytesRead == bytesToRead)
             {
                 //success... bytes read from COM port
                 return response;
@@ -369,7 +369,7 @@ namespace NMEA
             uint numBytesWriten = 0;
 
             ftStatus = this.ftdiDevice.Write(data, dataLength, ref numBytesWriten);
-            if ((FTDI.FT_STATUS.FT_OK == ftStatus) && ((ulong)numBytesWriten == (ulong)dataLength))
+            if ((FTDI.FT_STATUS.FT_OK == ftStatus) && (numBytesWriten == dataLength))
             {
                 //success... send bytes over COM port
                 return true;

@@ -478,8 +478,7 @@ namespace NMEA
             OutputPin[3] = true;
 
             if (enable) InitialState[3] = 0x07; else InitialState[3] = 0x06;
-            FTD2XX_NET.FTDI.FT_DEVICE ftdiDevice = FTD2XX_NET.FTDI.FT_DEVICE.FT_DEVICE_X_SERIES;
-            return ((FTDIConnection)serial).ConfigureFTDI_IO(ftdiDevice, OutputPin, InitialState);
+            return ((FTDIConnection)serial).ConfigureFTDI_IO(FTD2XX_NET.FTDI.FT_DEVICE.FT_DEVICE_X_SERIES, OutputPin, InitialState);
         }
     }
 }

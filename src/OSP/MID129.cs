@@ -44,8 +44,7 @@ namespace NMEA.OSP {
 
         public static string CreateNewMID129Command(DebugMode mode, NmeaCfgField [] nmeaCfg, int baudrate)
         {
-            string command = "";
-            return command;
+            return "";
         }
     }
 

@@ -87,8 +87,7 @@ namespace NMEA.OSP {
 
         public override string ToString()
         {
-            string str;
-            str = "Measure Navigation Data Indication" +
+            return "Measure Navigation Data Indication" +
                         " ECEF Pos X: " + this.PositionX.ToString() + "m " +
                         " , Y: " + this.PositionY.ToString() + "m " +
                         " , Z: " + this.PositionZ.ToString() + "m" +
@@ -99,7 +98,6 @@ namespace NMEA.OSP {
                         " GPS week: " + this.GpsWeek.ToString() +
                         " GPS TOW: " + this.GpsTow.ToString() +
                         " Satellites used (" + this.NumberUsedSatellites.ToString() + "):";
-            return str;
         }
     }
 }

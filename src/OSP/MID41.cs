@@ -82,13 +82,10 @@ namespace NMEA.OSP {
 
         public override string ToString()
         {
-            string str;
-            str = "Geodedic Navigation Data: " + (this.NavigationValid ? "Valid" : "Invalid") +
+            return "Geodedic Navigation Data: " + (this.NavigationValid ? "Valid" : "Invalid") +
                 (this.UtcDateTime == DateTime.MinValue ? "UTC Date; 00.00.0000 00:00:00:0000" : " UTC Date: " + this.UtcDateTime.ToLongDateString() + " , " + this.UtcDateTime.ToLongTimeString()) +
                 " Longitude: " + this.Location.Longitude.ToString() + "°" + " Latitude: " + this.Location.Latitude.ToString() + "°" + " Altitude: " + this.Location.Altitude.ToString() + "m" +
                 " Speed : " + this.Location.Speed.ToString() + "m/s" + " Course : " + this.Location.Course.ToString() + "°";
-
-            return str;
         }
     }
 }

@@ -6,8 +6,7 @@ namespace NMEA.OSP {
         {}
 
         public override string ToString() {
-            string str = "Navigation Cycle Complete";
-            return str;
+            return "Navigation Cycle Complete";
         }
     }
 }

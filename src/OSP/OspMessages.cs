@@ -337,9 +337,7 @@ namespace NMEA.OSP
         /// <returns>The created string representation of the UnknownOspMessage.</returns>
         public override string ToString()
         {
-            string payload = "Unknown OSP Message: MID: " + this.Mid.ToString() + " payload: " + BitConverter.ToString(this.Data);
-
-            return payload;
+            return "Unknown OSP Message: MID: " + this.Mid.ToString() + " payload: " + BitConverter.ToString(this.Data);
         }
     }
 }
