@@ -1374,7 +1374,7 @@ namespace NMEA
             this.configView.EnableInput(false, this.communicationModel.UsedProtocol);
 
             int moduleNumber = (int)parameter;
-            for (int i = 1; i <= 8; i++)
+            for (int i = MinModuleNumber; i <= MaxModuleNumber; i++)
             {
                 if (i != moduleNumber)
                 {

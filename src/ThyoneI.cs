@@ -285,13 +285,13 @@ namespace NMEA
             _cmd_Confirmation.Cmd = RxPacket[CMD_POSITION_CMD];
             _cmd_Confirmation.Status = (CMD_Status_t)RxPacket[CMD_POSITION_DATA];
 
-            switch (RxPacket[1])
+            switch (RxPacket[CMD_POSITION_CMD])
             {
-                case 0x40:
+                case ThyoneI_CMD_RESET_CNF:
                     _cmd_Confirmation.Cmd = RxPacket[CMD_POSITION_CMD];
                     _cmd_Confirmation.Status = CMD_Status_t.CMD_Status_NoStatus;
                     break;
-                case 0x73:
+                case ThyoneI_CMD_START_IND:
                     _cmd_Confirmation.Cmd = RxPacket[CMD_POSITION_CMD];
                     _cmd_Confirmation.Status = CMD_Status_t.CMD_Status_NoStatus;
                     break;
@@ -313,7 +313,7 @@ namespace NMEA
         {
             bool valid = false;
             byte[] cmdArray = cmd.ToArray();
-            if ((cmdArray.Length >= LENGTH_CMD_OVERHEAD_WITHOUT_CRC) && (cmdArray[0] == 0x02))
+            if ((cmdArray.Length >= LENGTH_CMD_OVERHEAD_WITHOUT_CRC) && (cmdArray[CMD_POSITION_STX] == CMD_STX))
             {
                 Byte checksum = 0;
                 ushort length = (ushort)((cmdArray[CMD_POSITION_LENGTH_MSB] << 8) + cmdArray[CMD_POSITION_LENGTH_LSB]);

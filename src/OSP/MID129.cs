@@ -17,13 +17,13 @@ namespace NMEA.OSP {
                 throw new System.ArgumentException("Invalid MID129", "data");
 
             int offset = 0;
-            int tmpMode = 0xFF;
+            DebugMode tmpMode = DebugMode.NaN;
             if (data[offset] > 2)
-                tmpMode = 0xFF;
+                tmpMode = DebugMode.NaN;
             else
-                tmpMode = (int)data[offset];
+                tmpMode = (DebugMode)data[offset];
             offset++;
-            this.Mode =(DebugMode)tmpMode;
+            this.Mode = tmpMode;
             this.NmeaCfg = new NmeaCfgField[10];
             for (int i = 0; i < this.NmeaCfg.Length; i++)
             {

@@ -91,7 +91,7 @@ namespace NmeaParser.Nmea
         internal Gsa(string sentence) : base(sentence)
         {
             int mode = ParseInt(this.Part(1));
-            this.FixMode = (mode == 2 || mode == 3) ? (Mode)mode : Mode.NotAvailable;
+            this.FixMode = (mode == (int)Mode.Fix2D || mode == (int)Mode.Fix3D) ? (Mode)mode : Mode.NotAvailable;
             this.SVs = Enumerable.Range(2, 12).Select(this.Part).Where(prn => prn.Length > 0).Select(ParseInt).ToList().AsReadOnly();
             this.Pdop = ParseDouble(this.Part(14));
             this.Hdop = ParseDouble(this.Part(15));
