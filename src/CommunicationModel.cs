@@ -386,8 +386,10 @@ namespace NMEA
         {
             if ((null != responseHandler) && (timeoutInMs > 0))
             {
+                this.ResponseReceived -= responseHandler;
                 this.ResponseReceived += responseHandler;
 
+                this.responseTimer?.Dispose();
                 this.responseTimer = new System.Timers.Timer(timeoutInMs);
                 this.responseTimer.Elapsed += this.ResponseTimeout;
                 this.responseTimer.AutoReset = false;
@@ -404,9 +406,11 @@ namespace NMEA
 
             args.ReponseReceivedSuccess = false;
 
-            if (null != this.ResponseReceived)
+            // Only the timer of the current wait times it out; a response may have ended it already.
+            EventHandler<ResponseReceivedEventArgs> responseReceived = this.ResponseReceived;
+            if ((null != responseReceived) && (source == this.responseTimer))
             {
-                EventHelper.InvokeEventsInThread(this.ResponseReceived, this, args);
+                EventHelper.InvokeEventsInThread(responseReceived, this, args);
                 // Event has to be reset after each execution
                 this.AwaitedReponseReceived();
             }
@@ -431,14 +435,15 @@ namespace NMEA
         /// </summary>
         public bool HandleResponse(NmeaParser.Nmea.NmeaMessage nmeaMessage)
         {
-            if (null != this.ResponseReceived)
+            EventHandler<ResponseReceivedEventArgs> responseReceived = this.ResponseReceived;
+            if (null != responseReceived)
             {
                 ResponseReceivedEventArgs args = new ResponseReceivedEventArgs();
 
                 args.NmeaMessage = nmeaMessage;
                 args.ReponseReceivedSuccess = true;
 
-                EventHelper.InvokeEventsInThread(this.ResponseReceived, this, args);
+                EventHelper.InvokeEventsInThread(responseReceived, this, args);
                 return true;
             }
             return false;
@@ -448,14 +453,15 @@ namespace NMEA
         /// </summary>
         public bool HandleResponse(OspMessage ospMessage)
         {
-            if (null != this.ResponseReceived)
+            EventHandler<ResponseReceivedEventArgs> responseReceived = this.ResponseReceived;
+            if (null != responseReceived)
             {
                 ResponseReceivedEventArgs args = new ResponseReceivedEventArgs();
 
                 args.OspMessage = ospMessage;
                 args.ReponseReceivedSuccess = true;
 
-                EventHelper.InvokeEventsInThread(this.ResponseReceived, this, args);
+                EventHelper.InvokeEventsInThread(responseReceived, this, args);
                 return true;
             }
             return false;

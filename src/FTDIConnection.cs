@@ -429,17 +429,18 @@ namespace NMEA
             bool success = false;
             if (null != this.ftdiDevice)
             {
+                FTDI.FT_STATUS ftStatus;
                 if (true == enablePin)
                 {
-                    this.ftdiDevice.SetBitMode((1 << 1) | (1 << 5), (1 << 5));
+                    ftStatus = this.ftdiDevice.SetBitMode((1 << 1) | (1 << 5), (1 << 5));
                     System.Threading.Thread.Sleep(50);
                 }
                 else
                 {
-                    this.ftdiDevice.SetBitMode((1 << 5), (1 << 5));
+                    ftStatus = this.ftdiDevice.SetBitMode((1 << 5), (1 << 5));
                     System.Threading.Thread.Sleep(50);
                 }
-                success = true;
+                success = (FTDI.FT_STATUS.FT_OK == ftStatus);
             }
             return success;
         }
@@ -798,7 +799,7 @@ namespace NMEA
             ManagementBaseObject instance = (ManagementBaseObject)e.NewEvent["TargetInstance"];
 
             if (this.usedComPort != string.Empty &&
-                instance.GetPropertyValue("Caption").ToString().Contains(this.usedComPort))
+                instance.GetPropertyValue("Caption").ToString().Contains("(" + this.usedComPort + ")"))
             {
                 ConnectionLost?.Invoke(this, EventArgs.Empty);
             }

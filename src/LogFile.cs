@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Security.AccessControl;
+using System.Security.Principal;
 using System.Windows.Forms;
 
 namespace NMEA
@@ -60,6 +62,7 @@ namespace NMEA
                 if (Directory.Exists(directory_path))
                 { 
                     var accessControl = Directory.GetAccessControl(directory_path);
+                    CheckWriteRights(accessControl);
                 }
                 /*
                  * Otherwise, perform it with the parent directory, since
@@ -68,6 +71,7 @@ namespace NMEA
                 else
                 {
                     var accessControl = Directory.GetAccessControl(Directory.GetParent(directory_path).FullName);
+                    CheckWriteRights(accessControl);
                 }
 
                 logger_active = true;
@@ -85,6 +89,33 @@ namespace NMEA
                     "WARNING", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 logger_active = false;
+            }
+        }
+
+        /// <summary>
+        /// Throws an UnauthorizedAccessException unless the access rules let the current user write into the directory
+        /// </summary>
+        /// <param name="accessControl"></param>
+        private static void CheckWriteRights(DirectorySecurity accessControl)
+        {
+            WindowsIdentity user = WindowsIdentity.GetCurrent();
+            bool writeAllowed = false;
+            foreach (FileSystemAccessRule rule in accessControl.GetAccessRules(true, true, typeof(SecurityIdentifier)))
+            {
+                if ((rule.FileSystemRights & FileSystemRights.WriteData) != 0
+                    && (rule.IdentityReference.Equals(user.User) || user.Groups.Contains(rule.IdentityReference)))
+                {
+                    if (AccessControlType.Deny == rule.AccessControlType)
+                    {
+                        throw new UnauthorizedAccessException();
+                    }
+                    writeAllowed = true;
+                }
+            }
+
+            if (!writeAllowed)
+            {
+                throw new UnauthorizedAccessException();
             }
         }
 

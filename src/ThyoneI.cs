@@ -194,9 +194,6 @@ namespace NMEA
             byte[] tmp;
             byte[] RxBuffer = new byte[MAX_CMD_LENGTH];
 
-            ResetUartRxThread = false;
-            AbortUartRxThread = false;
-
             while (true)
             {
                 Thread.Sleep(1);
@@ -280,19 +277,23 @@ namespace NMEA
 
             ushort expRxBytes = (ushort)(pRxBuffer[CMD_POSITION_LENGTH_LSB] + (pRxBuffer[CMD_POSITION_LENGTH_MSB] << 8));
 
-            Array.Copy(pRxBuffer, RxPacket, expRxBytes + LENGTH_CMD_OVERHEAD);
+            // Only the packet Get reads is kept; a packet after it must not overwrite it.
+            if (ThyoneI_CMD_GET_CNF == pRxBuffer[CMD_POSITION_CMD])
+            {
+                Array.Copy(pRxBuffer, RxPacket, expRxBytes + LENGTH_CMD_OVERHEAD);
+            }
 
-            _cmd_Confirmation.Cmd = RxPacket[CMD_POSITION_CMD];
-            _cmd_Confirmation.Status = (CMD_Status_t)RxPacket[CMD_POSITION_DATA];
+            _cmd_Confirmation.Cmd = pRxBuffer[CMD_POSITION_CMD];
+            _cmd_Confirmation.Status = (CMD_Status_t)pRxBuffer[CMD_POSITION_DATA];
 
-            switch (RxPacket[CMD_POSITION_CMD])
+            switch (pRxBuffer[CMD_POSITION_CMD])
             {
                 case ThyoneI_CMD_RESET_CNF:
-                    _cmd_Confirmation.Cmd = RxPacket[CMD_POSITION_CMD];
+                    _cmd_Confirmation.Cmd = pRxBuffer[CMD_POSITION_CMD];
                     _cmd_Confirmation.Status = CMD_Status_t.CMD_Status_NoStatus;
                     break;
                 case ThyoneI_CMD_START_IND:
-                    _cmd_Confirmation.Cmd = RxPacket[CMD_POSITION_CMD];
+                    _cmd_Confirmation.Cmd = pRxBuffer[CMD_POSITION_CMD];
                     _cmd_Confirmation.Status = CMD_Status_t.CMD_Status_NoStatus;
                     break;
             }
@@ -303,8 +304,8 @@ namespace NMEA
             {
                 if (cmdConfirmation_array[i].Cmd != CNFINVALID) continue;
 
-                cmdConfirmation_array[i].Cmd = _cmd_Confirmation.Cmd;
                 cmdConfirmation_array[i].Status = _cmd_Confirmation.Status;
+                cmdConfirmation_array[i].Cmd = _cmd_Confirmation.Cmd;
                 return;
             }
         }
@@ -337,10 +338,7 @@ namespace NMEA
 
             if (reset_confirmstate)
             {
-                for (int i = 0; i < CMDCONFIRMATIONARRAY_LENGTH; i++)
-                {
-                    cmdConfirmation_array[i].Cmd = CNFINVALID;
-                }
+                this.ResetConfirmState();
             }
 
             while (true)
@@ -365,6 +363,17 @@ namespace NMEA
             }
         }
 
+        /// <summary>
+        /// Frees the confirmation slots; called before a request is sent, so that a quick confirmation is kept.
+        /// </summary>
+        private void ResetConfirmState()
+        {
+            for (int i = 0; i < CMDCONFIRMATIONARRAY_LENGTH; i++)
+            {
+                cmdConfirmation_array[i].Cmd = CNFINVALID;
+            }
+        }
+
         public bool ChangeBaudrate()
         {
             byte[] buffer = new byte[1] { 0x04 }; //Default to 115200 see UartConfig for more baudrates
@@ -383,9 +392,10 @@ namespace NMEA
 
             if (FillChecksum(CMD_Array))
             {
+                this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
                 //Wait for start indication
-                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, true);
+                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, false);
             }
             return success;
         }
@@ -402,9 +412,10 @@ namespace NMEA
 
             if (FillChecksum(CMD_Array))
             {
+                this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
                 //Wait for start indication
-                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, true);
+                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, false);
             }
             return success;
         }
@@ -423,16 +434,17 @@ namespace NMEA
 
             if (FillChecksum(CMD_Array))
             {
+                this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
 
                 // Wait for SetCnf Not sure baudrate changes affects transmission need to wait for max time
                 if (userSetting == ThyoneI_UserSettings_t.ThyoneI_USERSETTING_INDEX_UART_CONFIG)
                 {
-                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_SET_CNF, CMD_Status_t.CMD_Status_Success, true);
+                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_SET_CNF, CMD_Status_t.CMD_Status_Success, false);
                 }
                 else
                 {
-                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, true);
+                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, false);
                 }
             }
             return success;
@@ -451,8 +463,9 @@ namespace NMEA
 
             if (FillChecksum(CMD_Array))
             {
+                this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
-                if (Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_GET_CNF, CMD_Status_t.CMD_Status_Success, true))
+                if (Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_GET_CNF, CMD_Status_t.CMD_Status_Success, false))
                 {
                     ushort length = (ushort)(RxPacket[CMD_POSITION_LENGTH_LSB] + (RxPacket[CMD_POSITION_LENGTH_MSB] << 8));
 

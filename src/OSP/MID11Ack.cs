@@ -18,7 +18,7 @@ namespace NMEA.OSP {
 
         public override string ToString() {
             string str = "Command successfull. MID: " + System.Convert.ToString(MessageID);
-            if(this.MessageSubID < 0)
+            if(0 != this.MessageSubID)
             {
                 str += " SID: " + Convert.ToString(this.MessageSubID);
             }

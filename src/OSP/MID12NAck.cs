@@ -6,7 +6,7 @@ namespace NMEA.OSP {
     public class MID12NAck : OspMessage {
         public MID12NAck(byte mid, byte[] data):base(mid, data)
         {
-            if(data == null)
+            if(data == null || data.Length < 2)
                 throw new ArgumentException("Invalid MID12NAck", "data");
             MessageID = data[0];
             MessageSubID = data[1];

@@ -44,6 +44,7 @@ namespace NMEA.OSP {
                             command += TricklePowerParameters(parameters);
                             break;
                         }
+                    case POWER_MODES.PUSH_TO_FIX:
                     case POWER_MODES.PUSH_TO_FIXII:
                         {
                             command += ByteASCIIConverter.ConvertToHexString((short)42, ByteASCIIConverter.Endianness.BIG_ENDIAN);
@@ -69,7 +70,7 @@ namespace NMEA.OSP {
                             break;
                         }
                     default:
-                        break;
+                        return String.Empty;
                 }
 
                 command += OspMessage.CalculateChecksum(command.Substring(8));
@@ -127,7 +128,7 @@ namespace NMEA.OSP {
                 command += "010000";
                 if (6 <= parameters[0] && parameters[0] <= 86400)
                 {
-                    byte temp1 = (byte)((parameters[0] & 0xFF000000) >> 24);
+                    byte temp1 = (byte)((parameters[0] & 0x00FF0000) >> 16);
                     command += temp1.ToString("X2");
                     short tmp = (short)((parameters[0] & 0x0000FFFF));
                     command += ByteASCIIConverter.ConvertToHexString(tmp, ByteASCIIConverter.Endianness.BIG_ENDIAN);
@@ -181,7 +182,7 @@ namespace NMEA.OSP {
                 command += "00";
 
             //Nominal On Time
-            byte temp1 = (byte)((parameters[3] & 0xFF000000) >> 24);
+            byte temp1 = (byte)((parameters[3] & 0x00FF0000) >> 16);
             command += temp1.ToString("X2");
             short tmp = (short)((parameters[3] & 0x0000FFFF));
             command += ByteASCIIConverter.ConvertToHexString(tmp, ByteASCIIConverter.Endianness.BIG_ENDIAN);

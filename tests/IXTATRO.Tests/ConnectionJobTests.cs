@@ -105,9 +105,14 @@ namespace NMEA.Tests
         public void UnpluggedDeviceShowsConnectionLost()
         {
             using (FakeModule module = new FakeModule())
-            using (ProgramRun run = ProgramRun.Start(module.DeviceEntry("COM3")))
+            using (FakeModule other = new FakeModule())
+            using (ProgramRun run = ProgramRun.Start(module.DeviceEntry("COM1") + ";" + other.DeviceEntry("COM10")))
             {
-                run.Connect();
+                run.Connect("COM1");
+                Assert.Equal(FTD2XX_NET.FTDI.FT_STATUS.FT_OK, new FTD2XX_NET.FTDI().OpenByIndex(1));
+                other.Unplug();
+                Assert.Null(ProgramRun.CloseMessageBox(3000));
+
                 module.Unplug();
 
                 Assert.StartsWith("Connection was lost.", ProgramRun.CloseMessageBox());

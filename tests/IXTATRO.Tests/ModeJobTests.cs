@@ -54,6 +54,17 @@ namespace NMEA.Tests
                 });
 
                 Assert.True(ProgramRun.WaitFor(() => Regex.Matches(module.ReceivedText, @"\$PSRF103,07,00,01,01\*").Count == 8, 20000), module.ReceivedText);
+
+                // Pin reset, twice: one wait for the module's answer, timed out once.
+                Func<int> timeouts = () => run.ConfigurationOutput.Count(line => line.EndsWith("Status Request timeout."));
+                int earlier = timeouts();
+                Assert.True(ProgramRun.WaitFor(() => run.Ui(() => ProgramRun.Get<Button>(run.Form, "buttonFactoryReset").Enabled)));
+                run.Click(run.Form, "buttonFactoryReset");
+                Thread.Sleep(2000);
+                run.Click(run.Form, "buttonFactoryReset");
+                Assert.True(ProgramRun.WaitFor(() => timeouts() > earlier, 10000));
+                Thread.Sleep(1000);
+                Assert.Equal(earlier + 1, timeouts());
             }
         }
 
@@ -66,11 +77,10 @@ namespace NMEA.Tests
             {
                 thyone.Answer = chunk =>
                 {
-                    Thread.Sleep(20);
                     byte command = chunk[1];
                     if (0x10 == command)
                     {
-                        return ThyoneFrame(0x50, new byte[] { 0x00 }.Concat(settings[chunk[4]]).ToArray());
+                        return ThyoneFrame(0x50, new byte[] { 0x00 }.Concat(settings[chunk[4]]).ToArray()).Concat(ThyoneFrame(0x73, 0x01)).ToArray();
                     }
 
                     if (0x11 == command)

@@ -138,6 +138,14 @@ namespace NMEA.Tests
             Assert.Equal(state, ((Psrf150)NmeaMessage.Parse(NmeaParserTests.Sentence("$PSRF150," + value))).OkToSend);
         }
 
+        [Fact]
+        public void AckAndNack_NameTheSubIdOnlyWhenThereIsOne()
+        {
+            Assert.Equal("Command successfull. MID: 134", OspMessage.Parse(Frame(0x0B, 134, 0)).ToString());
+            Assert.Equal("Command successfull. MID: 218 SID: 2", OspMessage.Parse(Frame(0x0B, 218, 2)).ToString());
+            Assert.Equal("Command failed. MID: 218 SID 2", OspMessage.Parse(Frame(0x0C, 218, 2)).ToString());
+        }
+
         [Theory]
         [InlineData("A1A2 0002 1202 0014 B0B3")]
         [InlineData("A0A2 0002 1202 0015 B0B3")]
@@ -145,6 +153,7 @@ namespace NMEA.Tests
         [InlineData("A0A2 0000 0000 B0B3")]
         [InlineData("A0A2 0005 1202 0014 B0B3")]
         [InlineData("A0A2 00")]
+        [InlineData("A0A2 0002 0C01 000D B0B3")]
         public void Parse_RejectsABrokenFrame(string frame)
         {
             Assert.Throws<ArgumentException>(() => OspMessage.Parse(ByteASCIIConverter.ConvertHexStringToByteArray(frame)));
@@ -199,6 +208,7 @@ namespace NMEA.Tests
         [Theory]
         [InlineData(0 /* FULL_POWER */, new[] { 2 })]
         [InlineData(3 /* TRICKLE */, new[] { 5, 300, 200, 120 })]
+        [InlineData(1 /* PUSH_TO_FIX */, new[] { 1800, 30, 120, 1 })]
         [InlineData(2 /* PUSH_TO_FIXII */, new[] { 1800, 30, 120, 1 })]
         [InlineData(4 /* LOW_POWER */, new[] { 0, 2, 0, 1, 2, 3, 4, 5, 6, 1, 0 })]
         public void Mid218_GivesACompleteFrame(int mode, int[] parameters)
@@ -207,6 +217,15 @@ namespace NMEA.Tests
 
             Assert.Equal(0xDA, message.Mid);
             Assert.Equal(41, message.Data.Length);
+        }
+
+        [Fact]
+        public void Mid218_KeepsAPushToFixLimitAbove65535AndGivesNoFrameForTheErrorMode()
+        {
+            var message = Parsed(MID218PowerModes.CreateMID218PowerMode(MID218PowerModes.POWER_MODES.PUSH_TO_FIXII, new[] { 86400, 30, 120, 1 }));
+
+            Assert.Equal(new byte[] { 0x01, 0x51, 0x80 }, message.Data.Skip(4).Take(3).ToArray());
+            Assert.Equal(string.Empty, MID218PowerModes.CreateMID218PowerMode(MID218PowerModes.POWER_MODES.ERROR, new int[4]));
         }
 
         /// <summary>Builds a frame A0 A2, length, MID and data, checksum, B0 B3.</summary>
