@@ -672,7 +672,7 @@ namespace NMEA
                     this.communicationModel.WaitForReponse(this.PowerOnOffResponse, 5000);
                     output = "Reset module";
                     sentCmd = "Pin reset";
-                    this.pinInterface.PinSetDtr(true);      /*RESET*/
+                    cmdSent = this.pinInterface.PinSetDtr(true);      /*RESET*/
                     Thread.Sleep(10);               /*wait for hardware state*/
                     this.pinInterface.PinSetDtr(false);     /*NO RESET*/
                     Thread.Sleep(10);               /*wait fahradware state change*/
@@ -1032,7 +1032,7 @@ namespace NMEA
                     {
                         sentCmd = PSRF103.CreateNewPsrf103Command(PSRF103.ControlMessageType.GGA, controlMode, 0);
                         cmdSent = this.communicationModel.SendNmeaSentence(sentCmd);
-                        currentMessageFrequency = selectedFrequency;
+                        currentMessageFrequency = cmdSent ? selectedFrequency : currentMessageFrequency;
                     }
                     break;
                 case CommunicationModel.Protocol.OSP:
@@ -1040,7 +1040,7 @@ namespace NMEA
                     {
                         sentCmd = MID136ModeControlReq.CreateMID136ModeControlReq(controlMode);
                         cmdSent = this.communicationModel.SendOSPSentence(sentCmd);
-                        currentMessageFrequency = selectedFrequency;
+                        currentMessageFrequency = cmdSent ? selectedFrequency : currentMessageFrequency;
                     }
                     break;
                 default:
@@ -1458,6 +1458,8 @@ namespace NMEA
                     {
                         this.powerModeView.EnableView(false);
                     }
+                    this.communicationModel.UsedProtocolChanged -= this.UsedProtocolChanged;
+                    this.communicationModel.CommunicationOpenChanged -= this.CommunicationOpenChanged;
                 }
 
                 disposedValue = true;

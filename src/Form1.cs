@@ -255,7 +255,7 @@ namespace NMEA
 
         private string TimeStampNowString()
         {
-            return DateTime.Now.ToString($"[hh:mm:ss.fff]");
+            return DateTime.Now.ToString($"[HH:mm:ss.fff]");
         }
 
         public void AddConfigurationView(Control configView)

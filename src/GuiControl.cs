@@ -474,7 +474,7 @@ namespace NMEA
                 listbox.Items.Add(text);
 
                 // Remove oldest message if log has grown too long.
-                if ((maxLines > 0) && (listbox.Items.Count >= maxLines))
+                if ((maxLines > 0) && (listbox.Items.Count > maxLines))
                 {
                     listbox.Items.RemoveAt(0);
                 }
@@ -544,6 +544,12 @@ namespace NMEA
         /// </summary>
         public static string GetSelectedItemsAsString(ListBox listbox)
         {
+            if (listbox.InvokeRequired)
+            {
+                SafeGetSelectedItemsAsString d = new SafeGetSelectedItemsAsString(GetSelectedItemsAsString);
+                return (string)listbox.Invoke(d, new object[] { listbox });
+            }
+
             StringBuilder sb = new StringBuilder();
 
             foreach (var item in GetSelectedItems(listbox))
@@ -757,6 +763,11 @@ namespace NMEA
         /// A delegate.
         /// </summary>
         private delegate ListBox.SelectedObjectCollection SafeGetSelectedItems(ListBox listBox);
+
+        /// <summary>
+        /// A delegate.
+        /// </summary>
+        private delegate string SafeGetSelectedItemsAsString(ListBox listbox);
 
         /// <summary>
         /// A delegate.

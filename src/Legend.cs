@@ -66,6 +66,8 @@ namespace NMEA
             RectangleF circle = new RectangleF(0.0f, 78.0f, 20.0f, 20.0f);
             graphics.DrawEllipse(pen, circle);
             graphics.FillEllipse(solidBrush, circle);
+            pen.Dispose();
+            solidBrush.Dispose();
         }
 
         private void DrawLegendSatelliteStatus(Graphics graphics)
@@ -79,6 +81,8 @@ namespace NMEA
             circle = new RectangleF(0.0f, 25.0f, 20.0f, 20.0f);
             graphics.DrawEllipse(pen, circle);
             graphics.FillEllipse(solidBrush, circle);
+            pen.Dispose();
+            solidBrush.Dispose();
         }
 
         private void DrawLegendSignalStrength(Graphics graphics)

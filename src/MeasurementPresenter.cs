@@ -123,9 +123,9 @@ namespace NMEA
         private void PowerOnOffResponse(object sender, ResponseReceivedEventArgs e)
         {
             NmeaParser.Nmea.Psrf.Psrf150.PSRF150_OkToSend okToSend = NmeaParser.Nmea.Psrf.Psrf150.PSRF150_OkToSend.Undefined;
-            resetSuccess = false;
             if (!e.ReponseReceivedSuccess)
             {
+                resetSuccess = false;
                 communicationModel.AwaitedReponseReceived();
                 measurementStart.Set();
             }
@@ -229,6 +229,7 @@ namespace NMEA
         {
             if (waitForMeasurementStop)
             {
+                waitForMeasurementStop = false;
                 TimeMeasurementSuccess = successfull;
                 timeToFixWatch.Stop();
                 TTFTimeoutTimer.Stop();
@@ -339,6 +340,9 @@ namespace NMEA
             string restartCommand = GetRestartCommand();
             waitForMeasurementStart = false;
             waitForMeasurementStop = false;
+            // Signals of an aborted run, given when nobody waited, must not end this one.
+            measurementStart.Reset();
+            measurementStop.Reset();
             TTFTimeoutTimer = new System.Timers.Timer(timeoutInMs);
             TTFTimeoutTimer.Elapsed += TTFTimeout;
             TTFTimeoutTimer.AutoReset = false;
@@ -377,7 +381,7 @@ namespace NMEA
             LogFile logFile = null;
             try
             {
-                string nameExtension = DateTime.Now.ToString("yyyy-MM-dd_hh-mm-ss");
+                string nameExtension = DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss");
                 logFile = new LogFile(
                      Path.Combine(Environment.CurrentDirectory, "logFiles"),
                      "TTFFmeasurement_log_" + nameExtension + ".txt");
@@ -399,7 +403,7 @@ namespace NMEA
                 if (addTimeStamp)
                 {
                     System.Text.StringBuilder builder = new System.Text.StringBuilder(logMessage);
-                    builder.Append(DateTime.Now.ToString("[hh:mm:ss.fff]"));
+                    builder.Append(DateTime.Now.ToString("[HH:mm:ss.fff]"));
                     builder.Append(message);
                     logMessage = builder.ToString();
                 }

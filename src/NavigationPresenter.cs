@@ -46,7 +46,7 @@ namespace NMEA
             {
                 if (this.addTimestamp == true)
                 {
-                    this.navView.NavOutput(DateTime.Now.ToString("[hh:mm:ss.fff] ") + output);
+                    this.navView.NavOutput(DateTime.Now.ToString("[HH:mm:ss.fff] ") + output);
                 }
                 else
                     this.navView.NavOutput(output);

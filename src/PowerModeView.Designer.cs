@@ -72,6 +72,8 @@ namespace NMEA
             this.groupBoxPTFParams.Controls.Add(this.textBoxPTFPeriod);
             this.groupBoxPTFParams.Controls.Add(this.textBoxPTFMaxSearchTime);
             this.groupBoxPTFParams.Controls.Add(this.textBoxPTFMaxOffTime);
+            this.groupBoxPTFParams.Controls.Add(this.labelPTFUserOptions);
+            this.groupBoxPTFParams.Controls.Add(this.textBoxPTFUserOptions);
             this.groupBoxPTFParams.Location = new System.Drawing.Point(10, 100);
             this.groupBoxPTFParams.Name = "groupBoxPTFParams";
             this.groupBoxPTFParams.Size = new System.Drawing.Size(220, 117);

@@ -200,6 +200,19 @@ namespace NMEA
         {
             if (!disposedValue)
             {
+                if (disposing)
+                {
+                    if (satelliteView != null)
+                    {
+                        satelliteView.DrawSkyView -= DrawSkyView;
+                        satelliteView.DrawingSpaceResized -= DrawingSpaceResized;
+                    }
+
+                    if (navigationModel != null)
+                    {
+                        navigationModel.SatelliteInfoChanged -= SatelliteInfoChanged;
+                    }
+                }
                 disposedValue = true;
             }
         }

@@ -203,6 +203,8 @@ namespace NMEA
                         LineAlignment = StringAlignment.Center
                     };
                     this.graphics.DrawString(stringToDraw, font, this.stringBrush, rectangle, stringFormat);
+                    font.Dispose();
+                    stringFormat.Dispose();
                 }
             }
         }

@@ -135,6 +135,16 @@ namespace NMEA.Tests
                 run.ExpectOutput("TX: Set message frequency to 5Hz");
                 Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,00,06,00,01*")));
 
+                // 10 Hz can't be sent while a command waits for its answer: 1 Hz then turns 5 Hz off.
+                run.Select(run.Form, "comboBoxCustomSelectedCmd", "Query GGA rate");
+                run.Click(run.Form, "button_SendCmd");
+                run.Ui(() => ProgramRun.Get<RadioButton>(run.Form, "radioButton10Hz").Checked = true);
+                run.ExpectOutput("TX: Could not sent command");
+                run.ExpectOutput("Status Request timeout.", 10000);
+                module.ClearReceived();
+                run.Ui(() => ProgramRun.Get<RadioButton>(run.Form, "radioButton1Hz").Checked = true);
+                Assert.True(ProgramRun.WaitFor(() => module.ReceivedText.StartsWith("$PSRF103,00,07,00,01*")), module.ReceivedText);
+
                 Action<string, bool, string> toggle = (type, isChecked, command) =>
                 {
                     module.ClearReceived();
@@ -174,11 +184,14 @@ namespace NMEA.Tests
                 Assert.True(ProgramRun.WaitFor(() => (dialog = ProgramRun.OpenForms().OfType<PowerModeView>().FirstOrDefault(form => form.Visible)) != null));
 
                 module.Answer = chunk => FakeModule.Osp(90, 3);
+                Assert.Single(run.Ui(() => dialog.Controls.Find("textBoxPTFUserOptions", true)));
+                dialog.Invoke((Action)(() => ProgramRun.Get<TextBox>(dialog, "textBoxPTFUserOptions").Text = "3"));
                 dialog.Invoke((Action)(() => ProgramRun.Get<Button>(dialog, "btnSetMode").PerformClick()));
 
                 run.ExpectOutput("RX: Module is set in to selected power mode ");
                 Assert.True(ProgramRun.WaitFor(() => !dialog.Visible));
                 Assert.StartsWith("A0A2002ADA06", module.ReceivedHex);
+                Assert.Equal("03", module.ReceivedHex.Substring(56, 2));
                 Assert.True(ProgramRun.WaitFor(() => run.Ui(() => run.Form.Enabled)));
             }
         }

@@ -60,6 +60,7 @@ namespace NMEA.Tests
                 int earlier = timeouts();
                 Assert.True(ProgramRun.WaitFor(() => run.Ui(() => ProgramRun.Get<Button>(run.Form, "buttonFactoryReset").Enabled)));
                 run.Click(run.Form, "buttonFactoryReset");
+                run.ExpectOutput("TX: Reset module");
                 Thread.Sleep(2000);
                 run.Click(run.Form, "buttonFactoryReset");
                 Assert.True(ProgramRun.WaitFor(() => timeouts() > earlier, 10000));

@@ -47,6 +47,10 @@ namespace NMEA.Tests
                 // The first GSA of the next fix starts the set anew.
                 module.Send(gga.Concat(FakeModule.Nmea("GPGSA,A,3,17,,,,,,,,,,,,1.8,0.9,1.5")).Concat(gsv).ToArray());
                 AssertSatelliteRows(run, "5|45|120|42|Gps|N", "12|30|200|35|Gps|N", "17|60|300|28|Gps|Y", "20|10|45|0|Gps|N", "24|5|330|15|Gps|N", "65|50|100|40|Glonass|N");
+
+                // The output keeps its last 100 lines.
+                module.Send(Enumerable.Repeat(gga, 120).SelectMany(sentence => sentence).ToArray());
+                Assert.True(ProgramRun.WaitFor(() => run.Lines(run.NavigationView, "navigationRX").Length == 100));
             }
         }
 

@@ -107,6 +107,21 @@ namespace NMEA.Tests
                 run.Type(view, "textBoxAmountMeasurement", "1");
                 run.Click(view, "btnStartMeasurement");
                 Assert.True(ProgramRun.WaitFor(() => run.Lines(view, "listboxMeasurementProtocol").Last() == "Could not reset module", 15000));
+
+                // Aborted while it waits for the confirmation: the next run measures all the same.
+                Assert.True(ProgramRun.WaitFor(() => run.Text(view, "btnStartMeasurement") == "Start"));
+                run.Click(view, "btnStartMeasurement");
+                Thread.Sleep(1000);
+                run.Click(view, "btnStartMeasurement");
+                Assert.True(ProgramRun.WaitFor(() => run.Text(view, "btnStartMeasurement") == "Start"));
+                Thread.Sleep(6000);
+                module.Answer = chunk =>
+                {
+                    new Thread(() => { Thread.Sleep(1000); module.Send(FakeModule.Nmea("GPGSA,A,3,05,12,,,,,,,,,,,1.8,0.9,1.5")); }) { IsBackground = true }.Start();
+                    return FakeModule.Nmea("PSRF150,1");
+                };
+                run.Click(view, "btnStartMeasurement");
+                Assert.True(ProgramRun.WaitFor(() => run.Lines(view, "listboxMeasurementProtocol").Last().StartsWith("Time to fix:"), 15000), string.Join("\n", run.Lines(view, "listboxMeasurementProtocol")));
             }
         }
 
