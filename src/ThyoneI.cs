@@ -329,17 +329,12 @@ namespace NMEA
             return valid;
         }
 
-        private bool Wait4CNF(int max_time_ms, byte expectedCmdConfirmation, CMD_Status_t expectedStatus, bool reset_confirmstate)
+        private bool Wait4CNF(int max_time_ms, byte expectedCmdConfirmation, CMD_Status_t expectedStatus)
         {
             // Variables
             int Counter = 0;
             int WaitTime = 5; /* Wait 5ms */
             int MaxCnt = max_time_ms / WaitTime;
-
-            if (reset_confirmstate)
-            {
-                this.ResetConfirmState();
-            }
 
             while (true)
             {
@@ -395,7 +390,7 @@ namespace NMEA
                 this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
                 //Wait for start indication
-                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, false);
+                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus);
             }
             return success;
         }
@@ -415,7 +410,7 @@ namespace NMEA
                 this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
                 //Wait for start indication
-                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, false);
+                success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus);
             }
             return success;
         }
@@ -440,11 +435,11 @@ namespace NMEA
                 // Wait for SetCnf Not sure baudrate changes affects transmission need to wait for max time
                 if (userSetting == ThyoneI_UserSettings_t.ThyoneI_USERSETTING_INDEX_UART_CONFIG)
                 {
-                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_SET_CNF, CMD_Status_t.CMD_Status_Success, false);
+                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_SET_CNF, CMD_Status_t.CMD_Status_Success);
                 }
                 else
                 {
-                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus, false);
+                    success = Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_START_IND, CMD_Status_t.CMD_Status_NoStatus);
                 }
             }
             return success;
@@ -465,7 +460,7 @@ namespace NMEA
             {
                 this.ResetConfirmState();
                 serial.SendBytes(CMD_Array.ToArray(), CMD_Array.Count);
-                if (Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_GET_CNF, CMD_Status_t.CMD_Status_Success, false))
+                if (Wait4CNF(CMD_WAIT_TIME, ThyoneI_CMD_GET_CNF, CMD_Status_t.CMD_Status_Success))
                 {
                     ushort length = (ushort)(RxPacket[CMD_POSITION_LENGTH_LSB] + (RxPacket[CMD_POSITION_LENGTH_MSB] << 8));
 

@@ -66,11 +66,12 @@ namespace NMEA.Tests
             using (ProgramRun run = ProgramRun.Start(module.DeviceEntry("COM3")))
             {
                 run.ConnectTo(module, Protocol.NMEA);
-                module.Answer = chunk =>
+                Func<byte[], byte[]> confirmAndFix = chunk =>
                 {
                     new Thread(() => { Thread.Sleep(1000); module.Send(FakeModule.Nmea("GPGSA,A,3,05,12,,,,,,,,,,,1.8,0.9,1.5")); }) { IsBackground = true }.Start();
                     return FakeModule.Nmea("PSRF150,1");
                 };
+                module.Answer = confirmAndFix;
                 UtilityView view = run.UtilityView;
                 run.Type(view, "textBoxAmountMeasurement", "2");
                 run.Type(view, "textBoxMaxTimeout", "5");
@@ -115,11 +116,7 @@ namespace NMEA.Tests
                 run.Click(view, "btnStartMeasurement");
                 Assert.True(ProgramRun.WaitFor(() => run.Text(view, "btnStartMeasurement") == "Start"));
                 Thread.Sleep(6000);
-                module.Answer = chunk =>
-                {
-                    new Thread(() => { Thread.Sleep(1000); module.Send(FakeModule.Nmea("GPGSA,A,3,05,12,,,,,,,,,,,1.8,0.9,1.5")); }) { IsBackground = true }.Start();
-                    return FakeModule.Nmea("PSRF150,1");
-                };
+                module.Answer = confirmAndFix;
                 run.Click(view, "btnStartMeasurement");
                 Assert.True(ProgramRun.WaitFor(() => run.Lines(view, "listboxMeasurementProtocol").Last().StartsWith("Time to fix:"), 15000), string.Join("\n", run.Lines(view, "listboxMeasurementProtocol")));
             }
