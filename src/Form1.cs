@@ -445,7 +445,7 @@ namespace NMEA
         //### Called when "Low Power"-button is pressed.
         private void BtnLowPower_Click(object sender, EventArgs e)
         {
-            EventHelper.InvokeEventsInThread(this.SetPowerMode, this, EventArgs.Empty);
+            this.SetPowerMode?.Invoke(this, EventArgs.Empty);
         }
 
         private void BtnQualiSelectModule_Click(object sender, EventArgs e)

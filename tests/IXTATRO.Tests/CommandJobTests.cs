@@ -182,6 +182,7 @@ namespace NMEA.Tests
                 run.Click(run.Form, "btnLowPower");
                 PowerModeView dialog = null;
                 Assert.True(ProgramRun.WaitFor(() => (dialog = ProgramRun.OpenForms().OfType<PowerModeView>().FirstOrDefault(form => form.Visible)) != null));
+                Assert.False(run.Ui(() => dialog.InvokeRequired));
 
                 module.Answer = chunk => FakeModule.Osp(90, 3);
                 Assert.Single(run.Ui(() => dialog.Controls.Find("textBoxPTFUserOptions", true)));
