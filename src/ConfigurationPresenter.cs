@@ -1032,7 +1032,6 @@ namespace NMEA
                     {
                         sentCmd = PSRF103.CreateNewPsrf103Command(PSRF103.ControlMessageType.GGA, controlMode, 0);
                         cmdSent = this.communicationModel.SendNmeaSentence(sentCmd);
-                        currentMessageFrequency = cmdSent ? selectedFrequency : currentMessageFrequency;
                     }
                     break;
                 case CommunicationModel.Protocol.OSP:
@@ -1040,11 +1039,15 @@ namespace NMEA
                     {
                         sentCmd = MID136ModeControlReq.CreateMID136ModeControlReq(controlMode);
                         cmdSent = this.communicationModel.SendOSPSentence(sentCmd);
-                        currentMessageFrequency = cmdSent ? selectedFrequency : currentMessageFrequency;
                     }
                     break;
                 default:
                     break;
+            }
+
+            if (cmdSent)
+            {
+                currentMessageFrequency = selectedFrequency;
             }
 
             if (this.InterpreteOutputData)
